@@ -130,7 +130,7 @@ namespace IRC_PLUS
 						// The profile line is split on '\x01' into at most three fields, matching
 						// what WriteDatas writes; a line with fewer fields gives fewer subitems,
 						// and selecting it later indexes SubItems[2].
-						args = str[i].Split('\x01',3);	//0 1 2 固定長
+						args = str[i].Split(new Char[] {'\x01'},3);	//0 1 2 固定長
 
 						wLi = new ListViewItem(args,0);	// インデックスは0 - ユーザー
 															

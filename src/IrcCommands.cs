@@ -26,7 +26,7 @@ namespace IRC_PLUS
 				if(ws != null)
 				{
 					Mes = Mes.Trim();
-					ws.SendData(module.en.GetBytes(Mes + "\n") );
+					ws.SendData(module.TextEncoding.GetBytes(Mes + "\n") );
 				}
 			}
 			catch{}
@@ -264,7 +264,7 @@ namespace IRC_PLUS
 		//サーバー x: PingReply
 		public static void PingReply(string[] palam, Binder bn)
 		{
-			bn.mWs.SendData("pong " + palam[1]);
+			SendDataToSock("pong " + palam[1], bn.mWs);
 		}
 
 		//サーバー x: CommandNick ユーザーの名前が変わった
@@ -549,12 +549,12 @@ namespace IRC_PLUS
 			{
 				q = palam[3].Split(new char[1]{' '}, 3);
 				q[2] = RemoveFrontCol(q[2]);
-				module.ss2 = module.ss2 + q[2];
+				module.TextBuffer2 = module.TextBuffer2 + q[2];
 				return;
 			}
 			
 			//353終了時 366
-			name = module.ss2.Split(new char[1]{' '});
+			name = module.TextBuffer2.Split(new char[1]{' '});
 			p = palam[3].Split(new char[1]{' '}, 2);
 			s = p[0];
 			
@@ -587,7 +587,7 @@ namespace IRC_PLUS
 			Kana.UserList.Items.Clear();
 			Kana.UserList.Items.AddRange(lvi);
 			Kana.UserList.Sort();
-			module.ss2 = "";
+			module.TextBuffer2 = "";
 		}
 
 		//サーバー x: ComPrivMsg
@@ -629,14 +629,14 @@ namespace IRC_PLUS
 		//サーバー x: List322
 		public static void ChannelList(string[] palam, Binder bn)
 		{
-			if(module.ss == "")
+			if(module.TextBuffer == "")
 			{
 				module.FlagBoolList = false;
 				System.Timers.Timer aTimer = new System.Timers.Timer(8000);
 				aTimer.Elapsed+=new ElapsedEventHandler(OnTimedEvent);
 				aTimer.Enabled = true;
 			}
-			module.ss = module.ss + palam[3] + "\n";
+			module.TextBuffer = module.TextBuffer + palam[3] + "\n";
 		}
 
 		private static void OnTimedEvent(object source, ElapsedEventArgs e)
@@ -665,9 +665,9 @@ namespace IRC_PLUS
 			module.FlagBoolList = true;
 			FileInfo fi = new FileInfo(module.AppPath + Path.GetFileName(bn.mServer));
 			StreamWriter sw = fi.CreateText();
-			sw.Write(module.ss);
+			sw.Write(module.TextBuffer);
 			sw.Close();
-			module.ss = "";
+			module.TextBuffer = "";
 			ShowdlgList(fi, bn);
 		}
 
@@ -676,7 +676,7 @@ namespace IRC_PLUS
 		{
 			switch(palam[1])
 			{
-				case "352": module.ss3 = module.ss3 + palam[3] + "\n"; break;
+				case "352": module.TextBuffer3 = module.TextBuffer3 + palam[3] + "\n"; break;
 
 				case "315":
 					if(module.frmMainRef.insUser == null)
@@ -684,8 +684,8 @@ namespace IRC_PLUS
 						module.frmMainRef.insUser = new dlgUser();
 					}
 					dlgUser dd = module.frmMainRef.insUser;
-					dd.lv.Items.Clear();
-					string[] spl = module.ss3.Split('\n');
+					dd.UserList.Items.Clear();
+					string[] spl = module.TextBuffer3.Split('\n');
 
 					#region filter
 					ListViewItem[] lvv = new ListViewItem[spl.Length];
@@ -711,8 +711,8 @@ namespace IRC_PLUS
 					}
 					#endregion
 
-					dd.lv.Items.AddRange(lvv);
-					foreach(ListViewItem li in dd.lv.Items)
+					dd.UserList.Items.AddRange(lvv);
+					foreach(ListViewItem li in dd.UserList.Items)
 					{
 						if(li.Text == "")
 						{
@@ -722,7 +722,7 @@ namespace IRC_PLUS
 					dd.Text = "ユーザー一覧 " + bn.mServer;
 					dd.label1.Text = ": ";
 					dd.SockRef = bn.mWs;
-					module.ss3 = "";
+					module.TextBuffer3 = "";
 					if(dd.Visible == false)
 					{
 						dd.ShowDialog();
@@ -745,7 +745,7 @@ namespace IRC_PLUS
 				dlgList Kira = module.frmMainRef.insList; //保守性向上
 				StreamReader SR = fi.OpenText();
 
-				module.ss = "";
+				module.TextBuffer = "";
 				string target = SR.ReadToEnd();
 				SR.Close();
 				string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(Kira.UpDown.Value) );
@@ -779,7 +779,7 @@ namespace IRC_PLUS
 				Kira.label4.Text =  Kira.lv.Items.Count.ToString() + " 個のチャンネルが表示されています";
 				Kira.SockRef = bn.mWs;
 				Kira.cmdReflesh.Enabled = true;
-				module.ss = "";
+				module.TextBuffer = "";
 			}
 			catch{}
 			finally
@@ -806,7 +806,7 @@ namespace IRC_PLUS
 				return;
 			}
 			StreamReader SR = fi.OpenText();
-			module.ss = "";
+			module.TextBuffer = "";
 			string target = SR.ReadToEnd();
 			SR.Close();
 			string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(dl.UpDown.Value) );
@@ -851,7 +851,7 @@ namespace IRC_PLUS
 					li.Remove();
 				}
 			}
-			module.ss = "";
+			module.TextBuffer = "";
 		}
 		#endregion
 
@@ -1388,7 +1388,7 @@ namespace IRC_PLUS
 				case 1:
 					R.SelectedText = sUser + " をどのチャンネルへ招待しますか？" + "\r\n";
 					StartOuttxtBox(1, bn);
-					module.ss4 = sUser;
+					module.TextBuffer4 = sUser;
 					break;
 				case 2:
 					R.SelectedText = "このニックネーム[" + sUser + "]は既に使われています" + "\r\n" + 
@@ -1422,9 +1422,9 @@ namespace IRC_PLUS
 			string WriteRich = "";
 			if(Mode == 1)
 			{
-				WriteData = "invite " + module.ss4 + " " + msg;
-				WriteRich = module.ss4 + " を チャンネル[" + msg + "] へ招待しました" + "\r\n";
-				module.ss4 = "";
+				WriteData = "invite " + module.TextBuffer4 + " " + msg;
+				WriteRich = module.TextBuffer4 + " を チャンネル[" + msg + "] へ招待しました" + "\r\n";
+				module.TextBuffer4 = "";
 			}
 			else if(Mode == 2)
 			{
@@ -1479,21 +1479,21 @@ namespace IRC_PLUS
 						DisplayRich(3, palam[3], bn);
 						break;
 					case 1://LINKS
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 2://LINKS終わり
-						DisplayRich(3, module.ss5, bn);
-						module.ss5 = "";
+						DisplayRich(3, module.TextBuffer5, bn);
+						module.TextBuffer5 = "";
 						break;
 					case 3://TIME
 						DisplayRich(3, palam[3], bn);
 						break;
 					case 4://TRACE
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 5://TRACE終わり
-						DisplayRich(3, module.ss5, bn);
-						module.ss5 = "";
+						DisplayRich(3, module.TextBuffer5, bn);
+						module.TextBuffer5 = "";
 						break;
 					case 6://ADMINME
 						DisplayRich(3, palam[3], bn);
@@ -1505,36 +1505,36 @@ namespace IRC_PLUS
 						DisplayRich(3, palam[3], bn);
 						break;
 					case 9://INFO
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 10://INFO終わり
-						DisplayRich(3, module.ss5, bn);
-						module.ss5 = "";
+						DisplayRich(3, module.TextBuffer5, bn);
+						module.TextBuffer5 = "";
 						break;
 					case 11://STATSCLINE
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 12://STATSNLINE
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 13://STATS終わり
-						DisplayRich(3, module.ss5, bn);
-						module.ss5 = "";
+						DisplayRich(3, module.TextBuffer5, bn);
+						module.TextBuffer5 = "";
 						break;
 					case 14://STATSILINE
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 15://STATSCOMMANDS
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 16://STATSOLINE
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 17://STATSUPTIME
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 					case 18://STATSKLINE
-						module.ss5 = module.ss5 + palam[3] + "\r\n";
+						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 						break;
 				}
 			}
@@ -1605,14 +1605,14 @@ namespace IRC_PLUS
 			}
 			if(palam[1] != "376")
 			{
-				module.ss5 = module.ss5 + palam[3] + "\r\n";
+				module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
 			}
 			else
 			{
 				RichTextBox R = (GetCBFromPB(bn, null).mForm as frmStat).rich;
 				R.SelectionColor = Color.Green;
-				R.SelectedText = module.ss5;
-				module.ss5 = "";
+				R.SelectedText = module.TextBuffer5;
+				module.TextBuffer5 = "";
 			}
 		}
 		#endregion

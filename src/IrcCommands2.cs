@@ -318,7 +318,7 @@ namespace IRC_PLUS
                 module.GetPrivateProfileString("Option","Bkick","",data_IN,(uint)data_IN.Capacity,module.iniPath);
                 module.opt.Bkick = Convert.ToBoolean(data_IN.ToString());
                 module.GetPrivateProfileString("Option","Bkicktxt","",data_IN,(uint)data_IN.Capacity,module.iniPath);
-                module.opt.Bkicktxt = data_IN.ToString();
+                module.opt.KickText = data_IN.ToString();
                 module.GetPrivateProfileString("Option","Bsoundtxt","",data_IN,(uint)data_IN.Capacity,module.iniPath);
                 module.opt.Bsoundtxt = data_IN.ToString();
                 module.GetPrivateProfileString("Option","Cignore","",data_IN,(uint)data_IN.Capacity,module.iniPath);
@@ -381,7 +381,7 @@ namespace IRC_PLUS
                 module.WritePrivateProfileString("Option","Baway",module.opt.Baway.ToString(),module.iniPath);
                 module.WritePrivateProfileString("Option","Bawaytxt",module.opt.Bawaytxt,module.iniPath);
                 module.WritePrivateProfileString("Option","Bkick",module.opt.Bkick.ToString(),module.iniPath);
-                module.WritePrivateProfileString("Option","Bkicktxt",module.opt.Bkicktxt,module.iniPath);
+                module.WritePrivateProfileString("Option","Bkicktxt",module.opt.KickText,module.iniPath);
                 module.WritePrivateProfileString("Option","Bsoundtxt",module.opt.Bsoundtxt,module.iniPath);
                 module.WritePrivateProfileString("Option","Cignore",module.opt.Cignore.ToString(),module.iniPath);
                 module.WritePrivateProfileString("Option","Cping",module.opt.Cping.ToString(),module.iniPath);
@@ -582,7 +582,7 @@ namespace IRC_PLUS
 		//イベントハンドラー
 		public static void EventHnadle(int iEvent,string user,string channel,string mes,ChildBinder cb)
 		{
-			foreach(EventProvider EP in module.EPA)
+			foreach(EventProvider EP in module.EventProviders)
 			{
 				if(EP!=null && EP.isUse && EP.Event==iEvent)
 				{
@@ -634,19 +634,19 @@ namespace IRC_PLUS
 			switch(Mode)
 			{
 				case 0:
-					module.en = Encoding.GetEncoding(50220);
+					module.TextEncoding = Encoding.GetEncoding(50220);
 					break;
 				case 1:
-					module.en = Encoding.GetEncoding(50221);
+					module.TextEncoding = Encoding.GetEncoding(50221);
 					break;
 				case 2:
-					module.en = Encoding.GetEncoding(932);
+					module.TextEncoding = Encoding.GetEncoding(932);
 					break;
 				case 3:
-					module.en = Encoding.ASCII;
+					module.TextEncoding = Encoding.ASCII;
 					break;
 				case 4:
-					module.en = Encoding.UTF8;
+					module.TextEncoding = Encoding.UTF8;
 					break;
 				// Any unknown mode leaves the current encoding unchanged.
 				default:

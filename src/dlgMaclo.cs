@@ -852,15 +852,15 @@ namespace IRC_PLUS
 			// slot number in its text, e.g. "Event 3" for EPA[3].
 			for(i = 0 ; i < 5 ; ++i)
 			{
-				if(module.EPA[i] != null)
-					cList.Items.Add("Event " + i.ToString(), module.EPA[i].isUse);
+				if(module.EventProviders[i] != null)
+					cList.Items.Add("Event " + i.ToString(), module.EventProviders[i].isUse);
 			}
 			nuUDdelay.Value = Convert.ToDecimal(module.opt.intActionDelay);
 			// Logon addresses are packed from slot 0, so the first null ends the list.
 			for(i = 0 ; i < 5 ; ++i)
 			{
-				if(module.IPA[i] == null) break;
-				cListLogon.Items.Add(module.IPA[i].ip.ToString(), module.IPA[i].isUse);
+				if(module.IPads[i] == null) break;
+				cListLogon.Items.Add(module.IPads[i].ip.ToString(), module.IPads[i].isUse);
 			}
 		}
 		/// <summary>
@@ -891,7 +891,7 @@ namespace IRC_PLUS
 			EventProvider		ep;
 			for(i = 0 ; i < 5 ; ++i)
 			{
-				ep = module.EPA[i];
+				ep = module.EventProviders[i];
 				if(ep == null)
 				{
 					// Passing a null key and value removes the whole "Event n" section, as
@@ -914,7 +914,7 @@ namespace IRC_PLUS
 			// IPA is rebuilt from the list box in display order, so cleared slots never keep
 			// addresses the user removed.
 			for(i = 0 ; i < 5 ; ++i)
-				module.IPA[i] = null;
+				module.IPads[i] = null;
 			string		wTxt = "";
 			string		wTmp = "";
 			int			wNum = 0;
@@ -932,10 +932,10 @@ namespace IRC_PLUS
 						break;
 					}
 				}
-				module.IPA[wNum] = new IPad();
-				module.IPA[wNum].ip = IPAddress.Parse(ip.ToString());
-				module.IPA[wNum].isUse = isCheck;
-				wTxt += module.IPA[wNum].ip.Address.ToString() + wTmp + " ";
+				module.IPads[wNum] = new IPad();
+				module.IPads[wNum].ip = IPAddress.Parse(ip.ToString());
+				module.IPads[wNum].isUse = isCheck;
+				wTxt += module.IPads[wNum].ip.Address.ToString() + wTmp + " ";
 				++wNum;
 			}
 			module.WritePrivateProfileString("Logon", "ip", wTxt, module.iniPath);
@@ -992,7 +992,7 @@ namespace IRC_PLUS
 			{
 				string[]		rep = Directory.GetFiles(module.opt.Bsoundtxt);
 				for(int i = 0 ; i < rep.Length ; ++i)
-					rep[i] = rep[i].Substring(rep[i].LastIndexOf('\\') + 1);
+					rep[i] = Path.GetFileName(rep[i]);
 				comAsub.Items.AddRange(rep);
 			}
 			else if(wNum == 7)
@@ -1027,7 +1027,7 @@ namespace IRC_PLUS
 			string		rep = cList.SelectedItem.ToString();
 			rep = rep.Substring(rep.IndexOf(' ') + 1);
 			int		num = Convert.ToInt32(rep);
-			EventProvider	ep = module.EPA[num];
+			EventProvider	ep = module.EventProviders[num];
 			// Setting SelectedIndex raises comEevent_SelectedIndexChanged, which enables and
 			// disables fields before their text is filled.
 			comEevent.SelectedIndex = ep.Event;
@@ -1051,7 +1051,7 @@ namespace IRC_PLUS
 			string		rep = cList.SelectedItem.ToString();
 			rep = rep.Substring(rep.IndexOf(' ') + 1);
 			int			num = Convert.ToInt32(rep);
-			EventProvider	ep = module.EPA[num];
+			EventProvider	ep = module.EventProviders[num];
 			ep.Event = comEevent.SelectedIndex;
 			ep.EventChannel = comEroom.Text;
 			ep.EventUser = comEnick.Text;
@@ -1072,7 +1072,7 @@ namespace IRC_PLUS
 			rep = rep.Substring(rep.IndexOf(' ') + 1);
 			int		num = Convert.ToInt32(rep);
 			cList.Items.RemoveAt(cList.SelectedIndex);
-			module.EPA[num] = null;
+			module.EventProviders[num] = null;
 		}
 		/// <summary>
 		/// Returns the lowest free event slot out of five, or -1 when all are in use.
@@ -1081,7 +1081,7 @@ namespace IRC_PLUS
 		{
 			for(int i = 0 ; i < 5 ; ++i)
 			{
-				if(module.EPA[i] == null)
+				if(module.EventProviders[i] == null)
 					return i;
 			}
 			return -1;
@@ -1131,7 +1131,7 @@ namespace IRC_PLUS
 			string		rep = cList.SelectedItem.ToString();
 			rep = rep.Substring(rep.IndexOf(' ') + 1);
 			int		num = Convert.ToInt32(rep);
-			module.EPA[num].isUse = isCheck;
+			module.EventProviders[num].isUse = isCheck;
 		}
 
 		/// <summary>
@@ -1145,8 +1145,8 @@ namespace IRC_PLUS
 			int		index = GetAvailableIndex();
 			if(index == -1)
 				return;
-			module.EPA[index] = new EventProvider();
-			EventProvider	ep = module.EPA[index];
+			module.EventProviders[index] = new EventProvider();
+			EventProvider	ep = module.EventProviders[index];
 			ep.Event = comEevent.SelectedIndex;
 			ep.EventChannel = comEroom.Text;
 			ep.EventUser = comEnick.Text;

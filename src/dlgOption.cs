@@ -1117,7 +1117,7 @@ namespace IRC_PLUS
 			this.chBaway.Checked	= module.opt.Baway;
 			this.txtBaway.Text		= module.opt.Bawaytxt;
 			this.cbBkick.Checked	= module.opt.Bkick;
-			this.txtBkick.Text		= module.opt.Bkicktxt;
+			this.txtBkick.Text		= module.opt.KickText;
 			this.txtBsound.Text		= module.opt.Bsoundtxt;
 
 			/* CTCP */
@@ -1181,7 +1181,7 @@ namespace IRC_PLUS
 			module.opt.Baway		= this.chBaway.Checked;
 			module.opt.Bawaytxt		= this.txtBaway.Text;
 			module.opt.Bkick		= this.cbBkick.Checked;
-			module.opt.Bkicktxt		= this.txtBkick.Text;
+			module.opt.KickText		= this.txtBkick.Text;
 			module.opt.Bsoundtxt	= this.txtBsound.Text;
 
 			/* CTCP */

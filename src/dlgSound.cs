@@ -125,16 +125,16 @@ namespace IRC_PLUS
 			SFileName = System.IO.Directory.GetFiles(module.opt.Bsoundtxt , "*.wav");
 			for(i = 0; i < SFileName.Length; i++)
 			{
-				// GetFiles returns full paths, so only the part after the last backslash is kept.
+				// GetFiles returns full paths, so only the file name is kept.
 				// For example, "C:\snd\ding.wav" becomes "ding.wav".
-				SFileName[i] = SFileName[i].Substring(SFileName[i].LastIndexOf(@"\") + 1);
+				SFileName[i] = System.IO.Path.GetFileName(SFileName[i]);
 			}
 			// lb.Sorted is true, so both batches end up in one alphabetical list.
 			lb.Items.AddRange(SFileName);
 			SFileName = System.IO.Directory.GetFiles(module.opt.Bsoundtxt , "*.mid");
 			for(i = 0; i < SFileName.Length; i++)
 			{
-				SFileName[i] = SFileName[i].Substring(SFileName[i].LastIndexOf(@"\") + 1);
+				SFileName[i] = System.IO.Path.GetFileName(SFileName[i]);
 			}
 			lb.Items.AddRange(SFileName);
 		}

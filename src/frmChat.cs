@@ -254,7 +254,7 @@ namespace IRC_PLUS
 						// The kick reason is the stored text when that option is on; otherwise it
 						// is whatever is typed in the message box.
 						if (module.opt.Bkick)
-							mBody = module.opt.Bkicktxt;
+							mBody = module.opt.KickText;
 						else
 							mBody = txtMes.Text.Trim();
 						// An empty reason falls back to the kicked user's nick, so the kick line

@@ -219,11 +219,11 @@ namespace IRC_PLUS
 			module.SelColor = SystemColors.WindowText;
 
 			module.nSockR = 0;	//初期ソケットは１番
-			module.ss = "";
-			module.ss2 = "";
-			module.ss3 = "";
-			module.ss4 = "";
-			module.ss5 = "";
+			module.TextBuffer = "";
+			module.TextBuffer2 = "";
+			module.TextBuffer3 = "";
+			module.TextBuffer4 = "";
+			module.TextBuffer5 = "";
 			InitFont();
 			module.opt = new Options();
 			// The INI path is checked before the options are loaded. When no file exists, defaults
@@ -243,7 +243,7 @@ namespace IRC_PLUS
 				IrcCommands2.WriteOptions();	//オプションを書き込む
 				IrcCommands2.InitWrite();
 			}
-			// The character set read from the INI controls how module.en decodes incoming socket
+			// The character set read from the INI controls how module.TextEncoding decodes incoming socket
 			// data.
 			IrcCommands2.SetEncoding(module.opt.CharSet);
 			//イベント情報をセット
@@ -2022,7 +2022,7 @@ namespace IRC_PLUS
 
 		private void InitEvent()
 		{
-			module.EPA = new EventProvider[5];
+			module.EventProviders = new EventProvider[5];
 			System.Text.StringBuilder inBuffer = new System.Text.StringBuilder(256);
 			// Up to five event sections, "Event 0" through "Event 4", are read. Missing sections
 			// leave their EPA slots null, so readers of EPA must allow gaps.
@@ -2034,8 +2034,8 @@ namespace IRC_PLUS
 				module.GetPrivateProfileString("Event " + i.ToString(), "event", "", inBuffer, (uint)inBuffer.Capacity, module.iniPath);
 				if (inBuffer.Length != 0)
 				{
-					module.EPA[i] = new EventProvider();
-					EventProvider eP = module.EPA[i];
+					module.EventProviders[i] = new EventProvider();
+					EventProvider eP = module.EventProviders[i];
 					// Only sections whose "event" key is present are loaded. A present section
 					// still needs numeric "event" and "action" values and a boolean "isUse", or
 					// Convert throws.
@@ -2057,7 +2057,7 @@ namespace IRC_PLUS
 				}
 			}
 
-			module.IPA = new IPad[5];
+			module.IPads = new IPad[5];
 			module.GetPrivateProfileString("Logon", "ip", "", inBuffer, (uint)inBuffer.Capacity, module.iniPath);
 			if (inBuffer.ToString() == "")
 				return;
@@ -2078,9 +2078,9 @@ namespace IRC_PLUS
 					bl = true;
 				else
 					bl = false;
-				module.IPA[i2] = new IPad();
-				module.IPA[i2].ip = new System.Net.IPAddress(Convert.ToInt64(str));
-				module.IPA[i2].isUse = bl;
+				module.IPads[i2] = new IPad();
+				module.IPads[i2].ip = new System.Net.IPAddress(Convert.ToInt64(str));
+				module.IPads[i2].isUse = bl;
 			}
 		}
 
@@ -2445,7 +2445,7 @@ namespace IRC_PLUS
 			// 8209 is the Winsock vbArray|vbByte variant type, so the data arrives as byte[] and
 			// the encoding set by SetEncoding can decode it.
 			tws.GetData(ref rData, (int)8209, e.bytesTotal);
-			string ss = module.en.GetString(rData as byte[]);
+			string ss = module.TextEncoding.GetString(rData as byte[]);
 			Binder rBnd = IrcCommands.GetBinderFromWs(tws);
 			// A chunk is passed on as received. Lines split across two DataArrival events reach
 			// GetData in separate pieces.
