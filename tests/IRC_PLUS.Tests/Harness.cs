@@ -1,0 +1,314 @@
+// Test helpers: a message loop thread for the program's forms, the program started as a user
+// starts it, a second IRC client, and ngircd on 127.0.0.1 with the project's config.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using IRC_PLUS;
+using Xunit;
+
+namespace IRC_PLUS.Tests
+{
+	public static class Ui
+	{
+		static Control marshal;
+		public static readonly List<Exception> Errors = new List<Exception>();
+
+		static void Start()
+		{
+			if (marshal != null)
+				return;
+			ManualResetEvent ready = new ManualResetEvent(false);
+			Thread t = new Thread(delegate()
+			{
+				Application.ThreadException += (s, e) => { lock (Errors) Errors.Add(e.Exception); };
+				marshal = new Control();
+				marshal.CreateControl();
+				IntPtr h = marshal.Handle;
+				ready.Set();
+				Application.Run();
+			});
+			t.IsBackground = true;
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			ready.WaitOne();
+			Server.Start();
+		}
+
+		public static T Do<T>(Func<T> f) { Start(); return (T)marshal.Invoke(f); }
+		public static void Do(Action a) { Start(); marshal.Invoke(a); }
+		// For actions that open a modal dialog: the call returns at once.
+		public static void Post(Action a) { Start(); marshal.BeginInvoke(a); }
+
+		public static void Until(Func<bool> cond, string what, int ms = 10000)
+		{
+			Stopwatch w = Stopwatch.StartNew();
+			while (!Do(cond))
+			{
+				if (w.ElapsedMilliseconds > ms)
+					throw new TimeoutException("waited for " + what);
+				Thread.Sleep(50);
+			}
+		}
+
+		public static T Wait<T>(Func<T, bool> pred = null, int ms = 10000) where T : Form
+		{
+			T found = null;
+			Until(() => (found = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (pred == null || pred(f)))) != null, typeof(T).Name, ms);
+			return found;
+		}
+
+		// A MessageBox of Mono is a Form of its own; returns its text once it shows.
+		public static Form MessageBox(string text, int ms = 10000)
+		{
+			Form found = null;
+			Until(() => (found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"
+				&& ((string)Get(f, "msgbox_text")).Contains(text))) != null, "message " + text, ms);
+			return found;
+		}
+
+		public static void Answer(Form box, DialogResult r) { Do(() => { box.DialogResult = r; }); }
+
+		public static object Get(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f != null)
+					return f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public static T Get<T>(object o, string name) { return (T)Get(o, name); }
+
+		public static object Call(object o, string name, params object[] args)
+		{
+			Type t = o as Type ?? o.GetType();
+			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			try
+			{
+				return m.Invoke(o is Type ? null : o, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				throw e.InnerException;
+			}
+		}
+
+		public static void Click(object form, string name)
+		{
+			object c = Get(form, name);
+			if (c is MenuItem)
+				((MenuItem)c).PerformClick();
+			else
+				((Button)c).PerformClick();
+		}
+	}
+
+	public static class Server
+	{
+		public const int Port = 6670;
+		static Process ngircd;
+
+		public static void Start()
+		{
+			if (Open())
+				return;
+			string conf = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../ngircd/ngircd.conf"));
+			ngircd = Process.Start(new ProcessStartInfo("/usr/sbin/ngircd", "-n -f \"" + conf + "\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+			ngircd.OutputDataReceived += (s, e) => { };
+			ngircd.BeginOutputReadLine();
+			ngircd.BeginErrorReadLine();
+			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { ngircd.Kill(); } catch { } };
+			Stopwatch w = Stopwatch.StartNew();
+			while (!Open() && w.ElapsedMilliseconds < 10000)
+				Thread.Sleep(100);
+		}
+
+		static bool Open()
+		{
+			try { using (new TcpClient("127.0.0.1", Port)) return true; }
+			catch (SocketException) { return false; }
+		}
+	}
+
+	/// <summary>The program as its user starts it: setting.ini beside it, then frmMain.</summary>
+	public class App : IDisposable
+	{
+		public static readonly string Dir = Application.StartupPath + "/";
+		public frmMain Main;
+		static int count;
+		public readonly string Nick;
+
+		public const string Defaults = "[Option]\r\nBident=True\r\nBinvite=True\r\nBsound=True\r\nBsave=False\r\nBaway=False\r\nBawaytxt=\r\nBkick=False\r\nBkicktxt=\r\nBsoundtxt={0}windows\\Media\r\nCignore=False\r\nCping=False\r\nCfile=False\r\nCuserinfotxt=\r\nCversion=False\r\nCversiontxt=\r\nCtime=False\r\nCtimeint=0\r\nSnormal=True\r\nSidtxt=\r\nSpasstxt=\r\nTaskTray=False\r\nCharSet=0\r\n[Auto]\r\nActionDelay=0\r\nAutoMesTxt=\r\nAutoMes=0\r\n[Server]\r\nOpenWindow=False\r\nSelected=127.0.0.1\r\n[User]\r\nSelected={1}\r\n";
+
+		public App(string ini = null, bool show = true)
+		{
+			Nick = "prog" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
+			File.WriteAllText(Dir + "setting.ini", (ini ?? "") + string.Format(Defaults, Dir, Nick));
+			File.WriteAllText(Dir + "server.ini", "127.0.0.1:" + Server.Port + "\r\n");
+			File.WriteAllText(Dir + "user.ini", Nick + "\x01" + Nick + "\x01" + "Test User\r\n");
+			lock (Ui.Errors) Ui.Errors.Clear();
+			Main = Ui.Do(() => new frmMain());
+			if (show)
+				Ui.Do(() => Main.Show());
+		}
+
+		public Binder Binder { get { return Ui.Do(() => module.Binders.FirstOrDefault(b => b != null)); } }
+
+		/// <summary>File > 接続: the connection dialog, then OK.</summary>
+		public void Connect(string channel = null)
+		{
+			Ui.Post(() => Ui.Click(Main, "mnFileCon"));
+			ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
+			Ui.Do(() =>
+			{
+				if (channel != null)
+				{
+					Ui.Get<RadioButton>(dlg, "radioJoin").Checked = true;
+					Ui.Get<TextBox>(dlg, "txtChan").Text = channel;
+				}
+				Ui.Click(dlg, "cmdOk");
+			});
+			Ui.Until(() => Status != null && Status.rich.Text.Contains("Welcome"), "MOTD");
+			if (channel != null)
+				Chat(channel);
+		}
+
+		public frmStat Status { get { return Ui.Do(() => Main.MdiChildren.OfType<frmStat>().FirstOrDefault()); } }
+
+		public frmChat Chat(string channel)
+		{
+			frmChat c = null;
+			Ui.Until(() => (c = Main.MdiChildren.OfType<frmChat>().FirstOrDefault(f => f.CBRef.mSubject == channel)) != null
+				&& c.UserList.Items.Count > 0, "window " + channel);
+			return c;
+		}
+
+		public frmPriv Priv(string nick)
+		{
+			frmPriv p = null;
+			Ui.Until(() => (p = Main.MdiChildren.OfType<frmPriv>().FirstOrDefault(f => f.CBRef.mSubject == nick)) != null, "private " + nick);
+			return p;
+		}
+
+		public static string Text(RichTextBox r) { return Ui.Do(() => r.Text); }
+
+		public void WaitText(RichTextBox r, string text) { Ui.Until(() => r.Text.Contains(text), text); }
+
+		/// <summary>Types a line into a window's input and presses Enter.</summary>
+		public void Say(Form f, string line)
+		{
+			Ui.Do(() =>
+			{
+				TextBox t = Ui.Get<TextBox>(f, "txtMes");
+				t.Text = line;
+				Ui.Call(f, "txtMes_KeyPress", t, new KeyPressEventArgs('\r'));
+			});
+		}
+
+		public void Dispose()
+		{
+			Ui.Do(() =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is frmMain)).ToList())
+					f.Dispose();
+				if (!Main.IsDisposed)
+				{
+					Main.Close();
+					Main.Dispose();
+				}
+			});
+			lock (Ui.Errors)
+				Assert.Empty(Ui.Errors);
+		}
+	}
+
+	/// <summary>A second IRC client, in the program's default character set (ISO-2022-JP).</summary>
+	public class Peer : IDisposable
+	{
+		public readonly string Nick;
+		readonly TcpClient client;
+		readonly NetworkStream stream;
+		readonly List<string> lines = new List<string>();
+		public static readonly Encoding Jis = Encoding.GetEncoding(50220);
+		static int count;
+
+		public Peer(params string[] channels)
+		{
+			Nick = "peer" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
+			client = new TcpClient("127.0.0.1", Server.Port);
+			stream = client.GetStream();
+			Thread t = new Thread(Read);
+			t.IsBackground = true;
+			t.Start();
+			Send("NICK " + Nick);
+			Send("USER " + Nick + " 0 * :Peer");
+			Wait(" 376 ");
+			foreach (string c in channels)
+			{
+				Send("JOIN " + c);
+				Wait(" 366 " + Nick + " " + c);
+			}
+		}
+
+		void Read()
+		{
+			List<byte> buf = new List<byte>();
+			byte[] b = new byte[4096];
+			int n;
+			try
+			{
+				while ((n = stream.Read(b, 0, b.Length)) > 0)
+				{
+					for (int i = 0; i < n; i++)
+					{
+						if (b[i] != '\n') { buf.Add(b[i]); continue; }
+						string line = Jis.GetString(buf.ToArray()).TrimEnd('\r');
+						buf.Clear();
+						if (line.StartsWith("PING"))
+							Send("PONG" + line.Substring(4));
+						lock (lines) lines.Add(line);
+					}
+				}
+			}
+			catch (IOException) { }
+			catch (ObjectDisposedException) { }
+		}
+
+		public void Send(string line)
+		{
+			byte[] b = Jis.GetBytes(line + "\r\n");
+			lock (stream) stream.Write(b, 0, b.Length);
+		}
+
+		public string Wait(string pattern, int ms = 10000)
+		{
+			Regex r = new Regex(pattern);
+			Stopwatch w = Stopwatch.StartNew();
+			while (w.ElapsedMilliseconds < ms)
+			{
+				lock (lines)
+				{
+					string l = lines.FirstOrDefault(x => r.IsMatch(x));
+					if (l != null)
+						return l;
+				}
+				Thread.Sleep(30);
+			}
+			throw new TimeoutException(Nick + " waited for " + pattern + "\n" + string.Join("\n", lines));
+		}
+
+		public bool Saw(string pattern) { lock (lines) return lines.Any(x => Regex.IsMatch(x, pattern)); }
+
+		public void Dispose() { client.Close(); }
+	}
+}
