@@ -417,7 +417,7 @@ namespace IRC_PLUS
 				else
 				{
 					CMD_ = "privmsg " + u[0] + " :" + Mes;
-					Sender = "\001" + cb.mSubject;
+					Sender = "\x001" + cb.mSubject;
 				}
 				SendDataToSock(CMD_, bn.mWs);
 				DisplayMessage(Mes, cb, Sender , 0);
@@ -596,7 +596,7 @@ namespace IRC_PLUS
 			string[] u = DivUserInfo(palam[0]);//user
 
 			palam[3] = RemoveFrontCol(palam[3]);//Mes、本文
-			if(palam[3].StartsWith("\001"))
+			if(palam[3].StartsWith("\x001"))
 			{
 				IrcCommands2.CTCPRequest(palam, u[0], bn);//サブメニュー開始
 				return;
@@ -1120,7 +1120,7 @@ namespace IRC_PLUS
 				rich.SelectionFont = module.FontaColor[1].mFont;
 				rich.SelectedText = who + " が言う:\r\n";
 			}
-			else if(who.StartsWith("\001") == true)
+			else if(who.StartsWith("\x001") == true)
 			{
 				//ささやきのメッセージ
 				rich.SelectionColor = module.FontaColor[4].mColor;

@@ -317,12 +317,12 @@ namespace IRC_PLUS
 				return;
 			}
 			if(Mode == 2){			//create new channel
-				label3.Text = txtName.Text;
 				// Adds a leading '#' if it is missing, then parts and joins the channel before its
 				// modes are sent.
 				if(txtName.Text.StartsWith("#") == false){
 					txtName.Text = "#" + txtName.Text;
 				}
+				label3.Text = txtName.Text;
 				IrcCommands.SendDataToSock("part " + txtName.Text,SockRef);
 				IrcCommands.SendDataToSock("join " + txtName.Text,SockRef);
 

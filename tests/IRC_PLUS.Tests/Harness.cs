@@ -45,7 +45,15 @@ namespace IRC_PLUS.Tests
 		public static T Do<T>(Func<T> f) { Start(); return (T)marshal.Invoke(f); }
 		public static void Do(Action a) { Start(); marshal.Invoke(a); }
 		// For actions that open a modal dialog: the call returns at once.
-		public static void Post(Action a) { Start(); marshal.BeginInvoke(a); }
+		public static void Post(Action a)
+		{
+			Start();
+			marshal.BeginInvoke((Action)delegate
+			{
+				try { a(); }
+				catch (Exception e) { lock (Errors) Errors.Add(e); }
+			});
+		}
 
 		public static void Until(Func<bool> cond, string what, int ms = 10000)
 		{
@@ -53,7 +61,10 @@ namespace IRC_PLUS.Tests
 			while (!Do(cond))
 			{
 				if (w.ElapsedMilliseconds > ms)
-					throw new TimeoutException("waited for " + what);
+				{
+					lock (Errors)
+						throw new TimeoutException("waited for " + what + string.Concat(Errors.Select(e => "\n" + e)));
+				}
 				Thread.Sleep(50);
 			}
 		}
@@ -75,6 +86,22 @@ namespace IRC_PLUS.Tests
 		}
 
 		public static void Answer(Form box, DialogResult r) { Do(() => { box.DialogResult = r; }); }
+
+		// Mono's common dialogs keep their window in the field "form".
+		public static void Answer(CommonDialog d, Action answer)
+		{
+			Until(() => Get<Form>(d, "form").Visible, d.GetType().Name);
+			Do(answer);
+		}
+
+		public static void Answer(FileDialog d, string path)
+		{
+			Answer(d, () =>
+			{
+				Get<ComboBox>(d, "fileNameComboBox").Text = path;
+				Get<Button>(d, "openSaveButton").PerformClick();
+			});
+		}
 
 		public static object Get(object o, string name)
 		{
@@ -150,16 +177,27 @@ namespace IRC_PLUS.Tests
 
 		public const string Defaults = "[Option]\r\nBident=True\r\nBinvite=True\r\nBsound=True\r\nBsave=False\r\nBaway=False\r\nBawaytxt=\r\nBkick=False\r\nBkicktxt=\r\nBsoundtxt={0}windows\\Media\r\nCignore=False\r\nCping=False\r\nCfile=False\r\nCuserinfotxt=\r\nCversion=False\r\nCversiontxt=\r\nCtime=False\r\nCtimeint=0\r\nSnormal=True\r\nSidtxt=\r\nSpasstxt=\r\nTaskTray=False\r\nCharSet=0\r\n[Auto]\r\nActionDelay=0\r\nAutoMesTxt=\r\nAutoMes=0\r\n[Server]\r\nOpenWindow=False\r\nSelected=127.0.0.1\r\n[User]\r\nSelected={1}\r\n";
 
-		public App(string ini = null, bool show = true)
+		/// <param name="set">settings as "Section/Key=Value"</param>
+		public App(params string[] set) : this(false, set) { }
+
+		/// <param name="keep">start again with the setting.ini that is there</param>
+		public App(bool keep, params string[] set)
 		{
 			Nick = "prog" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
-			File.WriteAllText(Dir + "setting.ini", (ini ?? "") + string.Format(Defaults, Dir, Nick));
+			if (keep)
+				module.WritePrivateProfileString("User", "Selected", Nick, module.iniPath);
+			else
+				File.WriteAllText(Dir + "setting.ini", string.Format(Defaults, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", Nick));
+			foreach (string kv in set)
+			{
+				string[] p = kv.Split(new char[] { '/', '=' }, 3);
+				module.WritePrivateProfileString(p[0], p[1], p[2], module.iniPath);
+			}
 			File.WriteAllText(Dir + "server.ini", "127.0.0.1:" + Server.Port + "\r\n");
-			File.WriteAllText(Dir + "user.ini", Nick + "\x01" + Nick + "\x01" + "Test User\r\n");
+			File.WriteAllText(Dir + "user.ini", Nick + "\u0001" + Nick + "\u0001" + "Test User\r\n");
 			lock (Ui.Errors) Ui.Errors.Clear();
 			Main = Ui.Do(() => new frmMain());
-			if (show)
-				Ui.Do(() => Main.Show());
+			Ui.Do(() => Main.Show());
 		}
 
 		public Binder Binder { get { return Ui.Do(() => module.Binders.FirstOrDefault(b => b != null)); } }
@@ -200,7 +238,22 @@ namespace IRC_PLUS.Tests
 			return p;
 		}
 
-		public static string Text(RichTextBox r) { return Ui.Do(() => r.Text); }
+		public void Select(frmChat chat, string nick)
+		{
+			Ui.Until(() => chat.UserList.Items.Cast<ListViewItem>().Any(i => IrcCommands.RemoveFrontPreFix(i.Text) == nick), nick + " in the member list");
+			Ui.Do(() =>
+			{
+				chat.Activate();
+				foreach (ListViewItem i in chat.UserList.Items)
+					i.Selected = IrcCommands.RemoveFrontPreFix(i.Text) == nick;
+			});
+		}
+
+		// The colour of the first place where text stands in a window.
+		public static System.Drawing.Color ColorOf(RichTextBox r, string text)
+		{
+			return Ui.Do(() => { r.Select(r.Find(text), text.Length); return r.SelectionColor; });
+		}
 
 		public void WaitText(RichTextBox r, string text) { Ui.Until(() => r.Text.Contains(text), text); }
 
@@ -242,9 +295,11 @@ namespace IRC_PLUS.Tests
 		public static readonly Encoding Jis = Encoding.GetEncoding(50220);
 		static int count;
 
-		public Peer(params string[] channels)
+		public Peer(params string[] channels) : this(null, channels) { }
+
+		public Peer(string nick, string[] channels)
 		{
-			Nick = "peer" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
+			Nick = nick ?? "peer" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
 			client = new TcpClient("127.0.0.1", Server.Port);
 			stream = client.GetStream();
 			Thread t = new Thread(Read);
