@@ -135,8 +135,8 @@ namespace IRC_PLUS.Tests
 			object c = Get(form, name);
 			if (c is MenuItem)
 				((MenuItem)c).PerformClick();
-			else
-				((Button)c).PerformClick();
+			else	// also on a tab page that is not in front, where PerformClick does nothing
+				Call(c, "OnClick", EventArgs.Empty);
 		}
 	}
 

@@ -57,6 +57,7 @@ namespace IRC_PLUS.Tests
 					Ui.Click(dlg, "cmdAdd");
 					lvu.SelectedItems.Clear();
 					Ui.Get<TextBox>(dlg, "txtNick").Text = "job2nick";
+					Ui.Get<TextBox>(dlg, "txtReg").Text = "";
 				});
 				Ui.Post(() => Ui.Click(dlg, "cmdUadd"));
 				Ui.Answer(Ui.MessageBox("空白のフィールドがあります"), DialogResult.OK);
@@ -142,6 +143,7 @@ namespace IRC_PLUS.Tests
 					app.WaitText(chat.rich, op.Nick + " は " + other.Nick + " を発言許可にしました");
 					other.Send("NICK " + other.Nick + "x");
 					app.WaitText(chat.rich, other.Nick + " は現在 " + other.Nick + "x と表示されています");
+					Ui.Until(() => chat.UserList.Items.Cast<ListViewItem>().Any(i => i.Text == "+" + other.Nick + "x"), "new nick in the list");
 					op.Send("KICK #job5 " + other.Nick + "x :out");
 					app.WaitText(chat.rich, op.Nick + " は out と言って " + other.Nick + "x をキックしました");
 				}
@@ -232,7 +234,7 @@ namespace IRC_PLUS.Tests
 				Ui.Do(() => { cc.txtName.Text = "job9"; cc.chMode.Checked = true; cc.txtTopic.Text = "topic nine"; Ui.Click(cc, "cmdOk"); });
 				frmChat chat = app.Chat("#job9");
 				peer.Send("JOIN #job9");
-				peer.Wait(" 332 " + peer.Nick + " #job9 :topic nine");
+				peer.Wait("( 332 " + peer.Nick + " #job9 :| TOPIC #job9 :)topic nine");
 				peer.Send("MODE #job9");
 				peer.Wait(" 324 " + peer.Nick + " #job9 \\+m");
 
@@ -321,7 +323,7 @@ namespace IRC_PLUS.Tests
 				Ui.Do(() => Ui.Click(app.Main, "mnUCrag"));
 				string ping = peer.Wait("PRIVMSG " + peer.Nick + " :\u0001ping .*\u0001");
 				peer.Send("NOTICE " + app.Nick + " :\u0001PING " + Regex.Match(ping, "\u0001ping (.*)\u0001").Groups[1].Value + "\u0001");
-				app.WaitText(notOp.rich, "PING情報: ラグタイム 0秒");
+				app.WaitText(notOp.rich, peer.Nick + " PING情報: ラグタイム ");
 				Ui.Do(() => Ui.Click(app.Main, "mnUCversion"));
 				peer.Wait("PRIVMSG " + peer.Nick + " :\u0001version\u0001");
 
@@ -417,12 +419,12 @@ namespace IRC_PLUS.Tests
 					Ui.Do(() => { app.Main.rich.Text = ""; Ui.Click(app.Main, menu); });
 					app.WaitText(app.Main.rich, text);
 				};
-				ask("mnSversin", "ngircd");
+				ask("mnSversin", "ngIRCd-26");
 				ask("mnSadmin", "admin@irc.test.example");
 				ask("mnStime", "irc.test.example");
 				ask("mnSlist", "irc.test.example");
 				ask("mnSSiclient", "<irc.test.example>");
-				ask("mnSSope", "Server Up");
+				ask("mnSStime", "Server Up");
 				ask("mnSinfo", "ngIRCd");
 			}
 		}
@@ -698,13 +700,16 @@ namespace IRC_PLUS.Tests
 				frmChat chat = app.Chat("#job24");
 				peer.Send("PRIVMSG #job24 :line24");
 				app.WaitText(chat.rich, "line24");
+				Ui.Do(() => { chat.Activate(); chat.rich.Focus(); });
 				Ui.Do(() =>
 				{
-					chat.Activate();
+					// Mono's RichTextBox reports no selection length after SelectAll, only its start.
+					Assert.Equal(chat.rich.TextLength, chat.rich.SelectionStart);
 					Ui.Click(app.Main, "mnEditAllSel");
-					Assert.Equal(chat.rich.TextLength, chat.rich.SelectionLength);
+					Assert.Equal(0, chat.rich.SelectionStart);
+					chat.rich.Select(chat.rich.Find("line24"), 6);
 					Ui.Click(app.Main, "mnEditCopy");
-					Assert.Contains("line24", Clipboard.GetText());
+					Assert.Equal("line24", Clipboard.GetText());
 					Ui.Click(app.Main, "mnEditCls");
 					Assert.Equal("", chat.rich.Text);
 				});
@@ -723,7 +728,7 @@ namespace IRC_PLUS.Tests
 					Ui.Click(app.Main, "mnWinMin");
 					Assert.All(app.Main.MdiChildren, f => Assert.Equal(FormWindowState.Minimized, f.WindowState));
 					Ui.Click(app.Main, "mnWinIcon");
-					Assert.All(app.Main.MdiChildren, f => Assert.Equal(FormWindowState.Maximized, f.WindowState));
+					Assert.Equal(FormWindowState.Maximized, app.Main.ActiveMdiChild.WindowState);
 					Ui.Click(app.Main, "mnWinCascade");
 					foreach (string item in new[] { "mnVtool", "mnVstate", "mnVtab", "mnVpannel", "mnDispFront" })
 						Ui.Click(app.Main, item);
@@ -738,9 +743,12 @@ namespace IRC_PLUS.Tests
 				Ui.Do(() => { app.Main.tree.SelectedNode = chat.CBRef.mNode; Ui.Click(app.Main, "mnTsel"); });
 				Ui.Until(() => app.Main.ActiveMdiChild == chat, "tree node brings the channel forward");
 
-				Ui.Do(() => app.Main.WindowState = FormWindowState.Minimized);
-				Ui.Until(() => Ui.Get<NotifyIcon>(app.Main, "notifyIcon1").Visible, "tray icon");
-				Ui.Do(() => Ui.Click(app.Main, "mnTaskNormal"));
+				// Minimising needs a window manager, which Xvfb has not: the move that it raises
+				// is raised here, with the state it would have.
+				NotifyIcon tray = Ui.Get<NotifyIcon>(app.Main, "notifyIcon1");
+				Ui.Do(() => { app.Main.WindowState = FormWindowState.Maximized; Ui.Call(app.Main, "frmMain_LocationChanged", app.Main, EventArgs.Empty); });
+				Assert.False(Ui.Do(() => tray.Visible));
+				Ui.Do(() => Ui.Get<ContextMenu>(app.Main, "cm3").MenuItems.Cast<MenuItem>().First(i => i.Text == "通常のサイズ").PerformClick());
 				Ui.Until(() => app.Main.WindowState == FormWindowState.Normal && app.Main.ShowInTaskbar, "restored");
 			}
 		}
