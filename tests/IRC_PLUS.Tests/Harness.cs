@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
@@ -288,7 +289,7 @@ namespace IRC_PLUS.Tests
 	/// <summary>A second IRC client, in the program's default character set (ISO-2022-JP).</summary>
 	public class Peer : IDisposable
 	{
-		public readonly string Nick;
+		public string Nick;
 		readonly TcpClient client;
 		readonly NetworkStream stream;
 		readonly List<string> lines = new List<string>();
@@ -297,14 +298,9 @@ namespace IRC_PLUS.Tests
 
 		public Peer(params string[] channels) : this(null, channels) { }
 
-		public Peer(string nick, string[] channels)
+		public Peer(string nick, string[] channels) : this(new TcpClient("127.0.0.1", Server.Port))
 		{
 			Nick = nick ?? "peer" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
-			client = new TcpClient("127.0.0.1", Server.Port);
-			stream = client.GetStream();
-			Thread t = new Thread(Read);
-			t.IsBackground = true;
-			t.Start();
 			Send("NICK " + Nick);
 			Send("USER " + Nick + " 0 * :Peer");
 			Wait(" 376 ");
@@ -313,6 +309,16 @@ namespace IRC_PLUS.Tests
 				Send("JOIN " + c);
 				Wait(" 366 " + Nick + " " + c);
 			}
+		}
+
+		/// <summary>The other end of a connection, line by line (also a scripted server).</summary>
+		public Peer(TcpClient client)
+		{
+			this.client = client;
+			stream = client.GetStream();
+			Thread t = new Thread(Read);
+			t.IsBackground = true;
+			t.Start();
 		}
 
 		void Read()
@@ -362,8 +368,35 @@ namespace IRC_PLUS.Tests
 			throw new TimeoutException(Nick + " waited for " + pattern + "\n" + string.Join("\n", lines));
 		}
 
-		public bool Saw(string pattern) { lock (lines) return lines.Any(x => Regex.IsMatch(x, pattern)); }
+		public bool Saw(string pattern) { return Count(pattern) > 0; }
+
+		public int Count(string pattern) { lock (lines) return lines.Count(x => Regex.IsMatch(x, pattern)); }
 
 		public void Dispose() { client.Close(); }
+	}
+
+	/// <summary>A scripted server: one Winsock control of the program connected to it.</summary>
+	public class Script : IDisposable
+	{
+		public readonly AxMSWinsockLib.AxWinsock Ws;
+		public readonly Peer Client;
+
+		public Script()
+		{
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			bool connected = false;
+			Ws = Ui.Do(() => new AxMSWinsockLib.AxWinsock());
+			Ui.Do(() =>
+			{
+				Ws.ConnectEvent += (s, e) => connected = true;
+				Ws.Connect("127.0.0.1", ((IPEndPoint)l.LocalEndpoint).Port);
+			});
+			Client = new Peer(l.AcceptTcpClient());
+			l.Stop();
+			Ui.Until(() => connected, "connected");
+		}
+
+		public void Dispose() { Client.Dispose(); Ui.Do(() => Ws.Dispose()); }
 	}
 }
