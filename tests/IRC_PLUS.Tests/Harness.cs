@@ -32,7 +32,6 @@ namespace IRC_PLUS.Tests
 				Application.ThreadException += (s, e) => { lock (Errors) Errors.Add(e.Exception); };
 				marshal = new Control();
 				marshal.CreateControl();
-				IntPtr h = marshal.Handle;
 				ready.Set();
 				Application.Run();
 			});
@@ -119,11 +118,10 @@ namespace IRC_PLUS.Tests
 
 		public static object Call(object o, string name, params object[] args)
 		{
-			Type t = o as Type ?? o.GetType();
-			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			try
 			{
-				return m.Invoke(o is Type ? null : o, args);
+				return m.Invoke(o, args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -152,7 +150,6 @@ namespace IRC_PLUS.Tests
 				return;
 			string conf = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../ngircd/ngircd.conf"));
 			ngircd = Process.Start(new ProcessStartInfo("/usr/sbin/ngircd", "-n -f \"" + conf + "\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-			ngircd.OutputDataReceived += (s, e) => { };
 			ngircd.BeginOutputReadLine();
 			ngircd.BeginErrorReadLine();
 			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { ngircd.Kill(); } catch { } };
