@@ -63,7 +63,7 @@ namespace IRC_PLUS.Tests
 				Ui.Answer(Ui.MessageBox("空白のフィールドがあります"), DialogResult.OK);
 				Ui.Do(() =>
 				{
-					Assert.Equal(1, lvu.Items.Count);
+					Assert.Single(lvu.Items);
 					Ui.Get<TextBox>(dlg, "txtReg").Text = "job2reg";
 					Ui.Get<TextBox>(dlg, "txtReal").Text = "Job Two";
 					Ui.Click(dlg, "cmdUadd");
