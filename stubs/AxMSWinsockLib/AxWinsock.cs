@@ -82,19 +82,8 @@ namespace AxMSWinsockLib
 		public int LocalPort { get; set; }
 		public string LocalHostName { get { return Dns.GetHostName(); } }
 
-		public string LocalIP
-		{
-			get
-			{
-				Socket s = socket;
-				if (s != null && s.Connected)
-					return ((IPEndPoint)s.LocalEndPoint).Address.ToString();
-				foreach (IPAddress a in Dns.GetHostAddresses(Dns.GetHostName()))
-					if (a.AddressFamily == AddressFamily.InterNetwork)
-						return a.ToString();
-				return IPAddress.Loopback.ToString();
-			}
-		}
+		// The local address of the connected socket (127.0.0.1 on a loopback connection).
+		public string LocalIP { get { return ((IPEndPoint)socket.LocalEndPoint).Address.ToString(); } }
 
 		public void BeginInit() { }
 		public void EndInit() { }
@@ -153,8 +142,7 @@ namespace AxMSWinsockLib
 					}
 					catch (Exception e)
 					{
-						if (from == session)
-							RaiseError(from, e);
+						RaiseError(from, e);
 						return;
 					}
 					if (n == 0)

@@ -171,6 +171,7 @@ namespace IRC_PLUS.Tests
 
 				Ui.Post(() => Ui.Click(app.Main, "mnFormFontColor"));
 				dlgColorPic pic = Ui.Wait<dlgColorPic>();
+				Assert.Equal(Ui.Do(() => Cursor.Position), Ui.Do(() => pic.Location));
 				Ui.Do(() => pic.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<Button>().First(b => b.BackColor == Color.Blue).PerformClick());
 				Ui.Until(() => chat.txtMes.ForeColor == Color.Blue, "input in blue");
 				Ui.Do(() => Ui.Click(app.Main, "mnFormBold"));
@@ -316,7 +317,7 @@ namespace IRC_PLUS.Tests
 				app.Connect("#job12a");
 				frmChat notOp = app.Chat("#job12a");
 				app.Select(notOp, peer.Nick);
-				Ui.Do(() => Ui.Click(app.Main, "mnUindivis"));
+				Ui.Do(() => Ui.Click(notOp, "mnInfo"));
 				Ui.Until(() => app.Main.lv.Items[0].SubItems[1].Text == peer.Nick && app.Main.tabLeft.SelectedIndex == 1, "whois panel");
 				Ui.Do(() => Ui.Click(app.Main, "mnUOgive"));
 
@@ -326,6 +327,8 @@ namespace IRC_PLUS.Tests
 				app.WaitText(notOp.rich, peer.Nick + " PING情報: ラグタイム ");
 				Ui.Do(() => Ui.Click(app.Main, "mnUCversion"));
 				peer.Wait("PRIVMSG " + peer.Nick + " :\u0001version\u0001");
+				Ui.Do(() => Ui.Click(notOp, "mnCpTime"));
+				peer.Wait("PRIVMSG " + peer.Nick + " :\u0001time\u0001");
 
 				Ui.Do(() => Ui.Click(app.Main, "mnUinvite"));
 				Ui.Do(() => { app.Main.txtOut.Text = "#job12b"; Ui.Call(app.Main, "txtOut_KeyPress", app.Main.txtOut, new KeyPressEventArgs('\r')); });
@@ -584,6 +587,7 @@ namespace IRC_PLUS.Tests
 				frmChat chat = app.Chat("#job21");
 				Ui.Post(() => Ui.Click(chat, "cmdSound"));
 				dlgSound sound = Ui.Wait<dlgSound>();
+				Assert.Equal(Ui.Do(() => { using (dlgSound d = new dlgSound()) return Cursor.Position - d.Size; }), Ui.Do(() => sound.Location));
 				Ui.Do(() =>
 				{
 					ListBox lb = Ui.Get<ListBox>(sound, "lb");
