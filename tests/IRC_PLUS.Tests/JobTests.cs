@@ -117,6 +117,13 @@ namespace IRC_PLUS.Tests
 				peer.Wait(":" + app.Nick + "!.* QUIT");
 
 				app.Connect();
+				Ui.Do(() => { app.Main.tree.SelectedNode = app.Main.tree.Nodes[0]; Ui.Click(app.Main, "mnTclose"); });
+				Assert.Empty(Ui.Do(() => app.Main.MdiChildren));
+				app.Connect();
+				Ui.Do(() => app.Status.Close());
+				Assert.Empty(Ui.Do(() => app.Main.MdiChildren));
+
+				app.Connect();
 				app.Say(app.Status, "/quit");
 				Ui.Answer(Ui.MessageBox("irc.test.example から切断しました"), DialogResult.OK);
 				Ui.Until(() => app.Main.MdiChildren.Length == 0, "windows closed");
