@@ -369,6 +369,8 @@ namespace IRC_PLUS.Tests
 
 		public int Count(string pattern) { lock (lines) return lines.Count(x => Regex.IsMatch(x, pattern)); }
 
+		public int Index(string pattern) { lock (lines) return lines.FindIndex(x => Regex.IsMatch(x, pattern)); }
+
 		public void Dispose() { client.Close(); }
 	}
 

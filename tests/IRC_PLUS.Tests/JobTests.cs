@@ -101,7 +101,27 @@ namespace IRC_PLUS.Tests
 				Assert.Equal("irc.test.example", Ui.Do(() => app.Main.tabCtl.TabPages[0].Text));
 				Assert.Equal("irc.test.example", Ui.Do(() => app.Main.tree.Nodes[0].Text));
 				Assert.Contains("127.0.0.1", Ui.Do(() => app.Main.pnServer.Text));
-				peer.Wait(":" + app.Nick + "!.* JOIN :#job3");
+				peer.Wait(":" + app.Nick + "!~" + app.Nick + "@127.0.0.1 JOIN :#job3");
+			}
+
+			// ngircd refuses a PASS that it does not ask for and shows no user modes to others,
+			// so a scripted server takes these lines
+			TcpListener l = new TcpListener(IPAddress.Loopback, 6672);
+			l.Start();
+			using (App app = new App("Option/Snormal=False", "Option/Sidtxt=ident3", "Option/Spasstxt=pass3", "Option/Bident=False"))
+			{
+				File.WriteAllText(App.Dir + "server.ini", "127.0.0.1:6672\r\n");
+				Ui.Post(() => Ui.Click(app.Main, "mnFileCon"));
+				ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
+				Ui.Do(() => Ui.Click(dlg, "cmdOk"));
+				using (Peer server = new Peer(l.AcceptTcpClient()))
+				{
+					server.Wait("^nick " + app.Nick + "$");
+					Assert.Equal(0, server.Index("^pass pass3$"));
+					Assert.Equal(1, server.Index("^user ident3 "));
+					server.Wait("^mode " + app.Nick + " \\+i$");
+				}
+				l.Stop();
 			}
 		}
 
@@ -576,7 +596,15 @@ namespace IRC_PLUS.Tests
 				};
 				colour(8, Color.Honeydew);
 				colour(6, Color.DarkGreen);
+				Ui.Post(() => Ui.Click(font, "cmdFont"));
+				Ui.Answer(app.Main.FontDlg, () =>
+				{
+					ListBox size = Ui.Get<ListBox>(app.Main.FontDlg, "fontsizeListBox");
+					size.SelectedIndex = size.Items.IndexOf("14");
+					Ui.Get<Button>(app.Main.FontDlg, "okButton").PerformClick();
+				});
 				Ui.Do(() => Ui.Click(font, "cmdOk"));
+				Assert.Equal(14, Ui.Do(() => module.FontaColor[6].mFont.Size));
 				Ui.Until(() => chat.rich.BackColor.ToArgb() == Color.Honeydew.ToArgb(), "background");
 				peer.Send("PRIVMSG #job20 :line20");
 				app.WaitText(chat.rich, "line20");
@@ -740,7 +768,8 @@ namespace IRC_PLUS.Tests
 					Assert.All(app.Main.MdiChildren, f => Assert.Equal(FormWindowState.Minimized, f.WindowState));
 					Ui.Click(app.Main, "mnWinIcon");
 					Assert.Equal(FormWindowState.Maximized, app.Main.ActiveMdiChild.WindowState);
-					Ui.Click(app.Main, "mnWinCascade");
+					foreach (string item in new[] { "mnWinCascade", "mnWinHori", "mnWinVert" })
+						Ui.Click(app.Main, item);
 					foreach (string item in new[] { "mnVtool", "mnVstate", "mnVtab", "mnVpannel", "mnDispFront" })
 						Ui.Click(app.Main, item);
 					Assert.False(Ui.Get<Panel>(app.Main, "panel5").Visible);
