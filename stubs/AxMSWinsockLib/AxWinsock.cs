@@ -19,13 +19,8 @@ namespace AxMSWinsockLib
 
 	public class DMSWinsockControlEvents_ErrorEvent
 	{
-		public short number;
 		public string description;
-		public DMSWinsockControlEvents_ErrorEvent(short number, string description)
-		{
-			this.number = number;
-			this.description = description;
-		}
+		public DMSWinsockControlEvents_ErrorEvent(string description) { this.description = description; }
 	}
 
 	public class DMSWinsockControlEvents_ConnectionRequestEvent
@@ -100,9 +95,7 @@ namespace AxMSWinsockLib
 
 		private void RaiseError(int from, Exception e)
 		{
-			SocketException se = e as SocketException;
-			short number = (short)(se != null ? se.ErrorCode : 0);
-			Raise(from, delegate { if (Error != null) Error(this, new DMSWinsockControlEvents_ErrorEvent(number, e.Message)); });
+			Raise(from, delegate { if (Error != null) Error(this, new DMSWinsockControlEvents_ErrorEvent(e.Message)); });
 		}
 
 		public void Connect(string host, int port)
