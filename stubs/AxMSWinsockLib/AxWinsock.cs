@@ -205,26 +205,32 @@ namespace AxMSWinsockLib
 
 		private void AcceptNext(TcpListener l, int from)
 		{
-			l.BeginAcceptSocket(delegate(IAsyncResult ar)
+			try
 			{
-				Socket s;
-				try
+				l.BeginAcceptSocket(delegate(IAsyncResult ar)
 				{
-					s = l.EndAcceptSocket(ar);
-				}
-				catch (Exception)
-				{
-					return;	// the listener was closed
-				}
-				int id;
-				lock (sync)
-				{
-					id = ++nextRequest;
-					requests[id] = s;
-				}
-				Raise(from, delegate { if (ConnectionRequest != null) ConnectionRequest(this, new DMSWinsockControlEvents_ConnectionRequestEvent(id)); });
-				AcceptNext(l, from);
-			}, null);
+					int id;
+					try
+					{
+						Socket s = l.EndAcceptSocket(ar);
+						lock (sync)
+						{
+							id = ++nextRequest;
+							requests[id] = s;
+						}
+					}
+					catch (Exception)
+					{
+						return;	// the listener was closed
+					}
+					Raise(from, delegate { if (ConnectionRequest != null) ConnectionRequest(this, new DMSWinsockControlEvents_ConnectionRequestEvent(id)); });
+					AcceptNext(l, from);
+				}, null);
+			}
+			catch (Exception)
+			{
+				// the listener was closed
+			}
 		}
 
 		// Takes over a requested connection, also after the listener was closed.
