@@ -849,7 +849,7 @@ namespace IRC_PLUS
 												   , "対象チャンネルに次のアクションを送信する"});
 			comAaction.SelectedIndex = 0;
 			// Event slots may have gaps, so null slots are skipped and each list entry keeps its
-			// slot number in its text, e.g. "Event 3" for EPA[3].
+			// slot number in its text, e.g. "Event 3" for EventProviders[3].
 			for(i = 0 ; i < 5 ; ++i)
 			{
 				if(module.EventProviders[i] != null)
@@ -911,7 +911,7 @@ namespace IRC_PLUS
 			module.opt.intActionDelay = Convert.ToInt32(nuUDdelay.Value);
 			module.WritePrivateProfileString("Auto", "ActionDelay", module.opt.intActionDelay.ToString(), module.iniPath);
 
-			// IPA is rebuilt from the list box in display order, so cleared slots never keep
+			// IPads is rebuilt from the list box in display order, so cleared slots never keep
 			// addresses the user removed.
 			for(i = 0 ; i < 5 ; ++i)
 				module.IPads[i] = null;
@@ -1017,7 +1017,7 @@ namespace IRC_PLUS
 		}
 
 		/// <summary>
-		/// Recovers the EPA slot from the text after the space in "Event n" and loads that event
+		/// Recovers the EventProviders slot from the text after the space in "Event n" and loads that event
 		/// into the editors.
 		/// </summary>
 		private void cList_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -1061,7 +1061,7 @@ namespace IRC_PLUS
 		}
 
 		/// <summary>
-		/// Removes the list entry and frees its EPA slot. GetAvailableIndex can then reuse that
+		/// Removes the list entry and frees its EventProviders slot. GetAvailableIndex can then reuse that
 		/// slot number.
 		/// </summary>
 		private void cmdDel_Click(object sender, System.EventArgs e)

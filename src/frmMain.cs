@@ -2025,7 +2025,7 @@ namespace IRC_PLUS
 			module.EventProviders = new EventProvider[5];
 			System.Text.StringBuilder inBuffer = new System.Text.StringBuilder(256);
 			// Up to five event sections, "Event 0" through "Event 4", are read. Missing sections
-			// leave their EPA slots null, so readers of EPA must allow gaps.
+			// leave their EventProviders slots null, so readers of EventProviders must allow gaps.
 			for (int i = 0;i < 5;i++)
 			{
 				
@@ -2066,7 +2066,7 @@ namespace IRC_PLUS
 			string[] ipAll = SplitIp.Split(new Char[]{' '});	//' 'で分割
 			string str;	//ipアドレス切りだし用
 			bool bl;	//採用フラグ
-			// IPA holds five slots, so a sixth token in the "ip" entry overflows the array.
+			// IPads holds five slots, so a sixth token in the "ip" entry overflows the array.
 			for (int i2 = 0;i2 < ipAll.Length;i2++)
 			{
 				// Each space-separated token is an address digit string followed by one flag
