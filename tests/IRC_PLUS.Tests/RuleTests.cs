@@ -18,6 +18,9 @@ namespace IRC_PLUS.Tests
 		[Fact]
 		public void UnreachableServerIsReportedAfterFiveSeconds()
 		{
+			// The 5-second timer of a connection that an earlier test made reads the same
+			// module.FlagBool and would report this attempt early: let it fire first.
+			Thread.Sleep(5500);
 			using (App app = new App())
 			{
 				File.WriteAllText(App.Dir + "server.ini", "127.0.0.1:6671\r\n");
