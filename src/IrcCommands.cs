@@ -440,9 +440,10 @@ namespace IRC_PLUS
 						ser = RemoveFrontPreFix(x.Text);
 						if(ser == u[0])
 						{
+							x.Focused = false;	// Mono は消した行のフォーカスを残し、次のクリックで落ちる
 							x.Remove();
 							DisplayInfomation(u[0] + "(" + u[2] + ")", null, cb, "q",0);
-							return;
+							break;
 						}
 					}
 				}
@@ -470,6 +471,7 @@ namespace IRC_PLUS
 				ser = RemoveFrontPreFix(x.Text);
 				if(ser == u[0])
 				{
+					x.Focused = false;	// Mono は消した行のフォーカスを残し、次のクリックで落ちる
 					x.Remove();
 					DisplayInfomation(u[0] + "(" + u[2] + ")", null, cb, "p",0);
 					return;
@@ -491,6 +493,7 @@ namespace IRC_PLUS
 				ser = RemoveFrontPreFix(x.Text);
 				if(ser == p[0])
 				{
+					x.Focused = false;	// Mono は消した行のフォーカスを残し、次のクリックで落ちる
 					x.Remove();
 					string Mes = u[0] + " は " + p[1] + " と言って " + ser + " をキックしました";
 					DisplayInfomation(Mes, ser, cb, "k",0);
@@ -833,7 +836,8 @@ namespace IRC_PLUS
 				MessBoxErrorShow(error.Message);
 			}
 			dl.lv.Items.AddRange(lvitem);
-			foreach(ListViewItem li in dl.lv.Items)
+			// Mono の ListView は foreach に生きたコレクションを渡すので、消すたびに次の行が飛ばされる
+			foreach(ListViewItem li in new ArrayList(dl.lv.Items))
 			{
 				if(li.Text == "")
 				{

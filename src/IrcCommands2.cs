@@ -442,7 +442,9 @@ namespace IRC_PLUS
 				RichTextBoxStreamType MyMode;
 				if(Mode == 0)
 				{
-					MyMode = RichTextBoxStreamType.PlainText;
+					// Mono の SaveFile(PlainText) は ASCII で書くので、Windows と同じく既定の文字コードで書く
+					File.WriteAllLines(FilePath, rb.Lines, Encoding.Default);
+					return;
 				}
 				else
 				{
@@ -454,6 +456,20 @@ namespace IRC_PLUS
 			{
 				//ディレクトリが見つからない例外の場合
 				Directory.CreateDirectory(module.AppPath + "log");
+			}
+		}
+
+		//リンクを既定のブラウザなどで開く
+		public static void OpenLink(string link)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start(link);
+			}
+			catch(System.ComponentModel.Win32Exception)
+			{
+				// Mono の Process.Start は URL をシェルに渡せず例外になるので xdg-open に渡す
+				System.Diagnostics.Process.Start("xdg-open", "\"" + link + "\"");
 			}
 		}
 

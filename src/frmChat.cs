@@ -444,7 +444,7 @@ namespace IRC_PLUS
 				&& mUri.Scheme != Uri.UriSchemeFtp && mUri.Scheme != Uri.UriSchemeMailto
 				&& mUri.Scheme != Uri.UriSchemeNews && mUri.Scheme != Uri.UriSchemeNntp)
 				return ;
-			System.Diagnostics.Process.Start(mUri.AbsoluteUri);
+			IrcCommands2.OpenLink(mUri.AbsoluteUri);
 		}
 
 		private void lv_SizeChanged(object sender, System.EventArgs e)

@@ -1957,6 +1957,8 @@ namespace IRC_PLUS
 			this.MdiChildActivate += new System.EventHandler(this.OnMdiChildActive_form);
 			this.Load += new System.EventHandler(this.OnLoad_Form);
 			this.LocationChanged += new System.EventHandler(this.frmMain_LocationChanged);
+			// Mono は最小化で LocationChanged でなく Resize を起こす
+			this.Resize += new System.EventHandler(this.frmMain_LocationChanged);
 			this.Closed += new System.EventHandler(this.frmMain_Closed);
 			((System.ComponentModel.ISupportInitialize)(this.pnSept1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pnServer)).EndInit();
@@ -2761,7 +2763,8 @@ namespace IRC_PLUS
 					rb.Paste();
 					break;
 				case 3:
-					rb.SelectAll();
+					// Mono の SelectAll はキャレットが末尾にあると何も選ばない
+					rb.Select(0, rb.TextLength);
 					break;
 				case 4:
 					rb.Text = "";
@@ -3536,13 +3539,15 @@ namespace IRC_PLUS
 		private void frmMain_LocationChanged(object sender, System.EventArgs e)
 		{
 			// When TaskTray is on, minimising hides the taskbar button and shows the tray icon;
-			// restoring reverses this. Minimising is detected through LocationChanged.
+			// restoring reverses this. Minimising is detected through LocationChanged (and Resize).
 			if (module.opt.TaskTray)
 			{
 				if (base.WindowState == FormWindowState.Minimized)
 				{
 					notifyIcon1.Visible = true;
-					base.ShowInTaskbar = false;
+					// Mono は ShowInTaskbar を変えるとウィンドウを作り直し、最小化が解けてしまう
+					if (Type.GetType("Mono.Runtime") == null)
+						base.ShowInTaskbar = false;
 				}
 				else
 				{

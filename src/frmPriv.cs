@@ -207,7 +207,7 @@ namespace IRC_PLUS
 			{
 				return;
 			}
-			System.Diagnostics.Process.Start(link);
+			IrcCommands2.OpenLink(link);
 		}
 
 		private static string GetLinkTarget(string link)

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -397,5 +398,29 @@ namespace IRC_PLUS.Tests
 		}
 
 		public void Dispose() { Client.Dispose(); Ui.Do(() => Ws.Dispose()); }
+	}
+
+	/// <summary>What a window manager does when a window is minimised and shown again (Xvfb runs
+	/// none): the _NET_WM_STATE_HIDDEN hint on the form's X window, from a client of its own.</summary>
+	public static class WindowManager
+	{
+		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+		[DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+		[DllImport("libX11.so.6")] static extern int XChangeProperty(IntPtr display, IntPtr w, IntPtr property, IntPtr type, int format, int mode, IntPtr[] data, int count);
+		[DllImport("libX11.so.6")] static extern int XDeleteProperty(IntPtr display, IntPtr w, IntPtr property);
+		[DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+
+		public static void Hidden(Form f, bool hidden)
+		{
+			Type hwnd = typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd");
+			IntPtr w = Ui.Do(() => Ui.Get<IntPtr>(hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { f.Handle }), "whole_window"));
+			IntPtr d = XOpenDisplay(null);
+			IntPtr state = XInternAtom(d, "_NET_WM_STATE", false);
+			if (hidden)
+				XChangeProperty(d, w, state, XInternAtom(d, "ATOM", false), 32, 0, new[] { XInternAtom(d, "_NET_WM_STATE_HIDDEN", false) }, 1);
+			else
+				XDeleteProperty(d, w, state);
+			XCloseDisplay(d);
+		}
 	}
 }

@@ -1,5 +1,6 @@
 // One test a job of JOBS.md, through the program's own forms against ngircd on 127.0.0.1.
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -174,6 +175,20 @@ namespace IRC_PLUS.Tests
 					op.Send("KICK #job5 " + other.Nick + "x :out");
 					app.WaitText(chat.rich, op.Nick + " は out と言って " + other.Nick + "x をキックしました");
 				}
+
+				// a user in two of our channels quits: both show it and drop him
+				app.Say(chat, "/join #job5b");
+				frmChat second = app.Chat("#job5b");
+				using (Peer other = new Peer(new[] { "#job5", "#job5b" }))
+				{
+					app.WaitText(second.rich, other.Nick + "(127.0.0.1) がチャンネルに参加しました");
+					other.Send("QUIT :bye");
+					foreach (frmChat c in new[] { chat, second })
+					{
+						app.WaitText(c.rich, other.Nick + "(127.0.0.1) がサーバーから切断しました");
+						Assert.DoesNotContain(Ui.Do(() => c.UserList.Items.Cast<ListViewItem>().Select(i => i.Text).ToList()), t => t.Contains(other.Nick));
+					}
+				}
 				Ui.Do(() => { chat.Activate(); Ui.Click(app.Main, "mnChanLeave"); });
 				op.Wait(":" + app.Nick + "!.* PART #job5");
 				Ui.Until(() => chat.IsDisposed, "window closed");
@@ -279,7 +294,7 @@ namespace IRC_PLUS.Tests
 		public void Job10_ChannelListFromServerCacheFilterAndRefresh()
 		{
 			string cache = App.Dir + "irc.test.example";
-			using (Peer peer = new Peer("#job10"))
+			using (Peer peer = new Peer("#job10", "#job10x", "#job10y"))
 			using (App app = new App())
 			{
 				peer.Send("TOPIC #job10 :topic ten");
@@ -292,10 +307,12 @@ namespace IRC_PLUS.Tests
 				Assert.Equal("topic ten", Ui.Do(() => row("#job10").SubItems[2].Text));
 				Assert.True(File.Exists(cache));
 
+				// every row is tested, also those after a dropped one
+				Func<string[]> rows = () => Ui.Do(() => list.lv.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
 				Ui.Do(() => { list.txtFind.Text = "ten"; list.chkTopik.Checked = true; Ui.Click(list, "cmdFind"); });
-				Assert.NotNull(row("#job10"));
+				Assert.Equal(new[] { "#job10" }, rows());
 				Ui.Do(() => { list.chkTopik.Checked = false; Ui.Click(list, "cmdFind"); });
-				Assert.Null(row("#job10"));
+				Assert.Empty(rows());
 				Ui.Do(() => Ui.Click(list, "cmdCancel"));
 
 				// the next open reads the cache; refresh asks the server again
@@ -593,6 +610,7 @@ namespace IRC_PLUS.Tests
 						Ui.Get<Panel>(app.Main.ColorDlg, "selectedColorPanel").BackColor = c;
 						Ui.Get<Button>(app.Main.ColorDlg, "okButton").PerformClick();
 					});
+					Ui.Until(() => Ui.Get<Label>(font, "lblSample").ForeColor.ToArgb() == c.ToArgb(), "colour chosen");
 				};
 				colour(8, Color.Honeydew);
 				colour(6, Color.DarkGreen);
@@ -603,6 +621,7 @@ namespace IRC_PLUS.Tests
 					size.SelectedIndex = size.Items.IndexOf("14");
 					Ui.Get<Button>(app.Main.FontDlg, "okButton").PerformClick();
 				});
+				Ui.Until(() => Ui.Get<Label>(font, "lblSample").Font.Size == 14, "font chosen");
 				Ui.Do(() => Ui.Click(font, "cmdOk"));
 				Assert.Equal(14, Ui.Do(() => module.FontaColor[6].mFont.Size));
 				Ui.Until(() => chat.rich.BackColor.ToArgb() == Color.Honeydew.ToArgb(), "background");
@@ -709,8 +728,8 @@ namespace IRC_PLUS.Tests
 			{
 				app.Connect("#job23");
 				frmChat chat = app.Chat("#job23");
-				peer.Send("PRIVMSG #job23 :line23");
-				app.WaitText(chat.rich, "line23");
+				peer.Send("PRIVMSG #job23 :日本語23");
+				app.WaitText(chat.rich, "日本語23");
 				foreach (string ext in new[] { ".txt", ".rtf" })
 				{
 					File.Delete(App.Dir + "log23" + ext);
@@ -719,13 +738,13 @@ namespace IRC_PLUS.Tests
 					Ui.Until(() => File.Exists(App.Dir + "log23" + ext), "saved " + ext);
 				}
 				Assert.StartsWith("{\\rtf", File.ReadAllText(App.Dir + "log23.rtf"));
-				Assert.Contains("line23", File.ReadAllText(App.Dir + "log23.txt"));
+				Assert.Contains("日本語23", File.ReadAllText(App.Dir + "log23.txt"));
 
 				string log = App.Dir + "log/#job23(irc.test.example).txt";
 				File.Delete(log);
 				Ui.Do(() => chat.Close());
 				peer.Wait(":" + app.Nick + "!.* PART #job23");
-				Assert.Contains("line23", File.ReadAllText(log));
+				Assert.Contains("日本語23", File.ReadAllText(log));
 			}
 		}
 
@@ -742,13 +761,10 @@ namespace IRC_PLUS.Tests
 				Ui.Do(() => { chat.Activate(); chat.rich.Focus(); });
 				Ui.Do(() =>
 				{
-					// Mono's RichTextBox reports no selection length after SelectAll, only its start.
-					Assert.Equal(chat.rich.TextLength, chat.rich.SelectionStart);
 					Ui.Click(app.Main, "mnEditAllSel");
-					Assert.Equal(0, chat.rich.SelectionStart);
-					chat.rich.Select(chat.rich.Find("line24"), 6);
+					Assert.Equal(chat.rich.Text, chat.rich.SelectedText);
 					Ui.Click(app.Main, "mnEditCopy");
-					Assert.Equal("line24", Clipboard.GetText());
+					Assert.Equal(chat.rich.Text, Clipboard.GetText());
 					Ui.Click(app.Main, "mnEditCls");
 					Assert.Equal("", chat.rich.Text);
 				});
@@ -758,6 +774,7 @@ namespace IRC_PLUS.Tests
 		[Fact]
 		public void Job25_WindowsAndViewMenusTabsTreeAndTray()
 		{
+			using (Peer peer = new Peer("#job25"))
 			using (App app = new App("Option/TaskTray=True"))
 			{
 				app.Connect("#job25");
@@ -783,13 +800,18 @@ namespace IRC_PLUS.Tests
 				Ui.Do(() => { app.Main.tree.SelectedNode = chat.CBRef.mNode; Ui.Click(app.Main, "mnTsel"); });
 				Ui.Until(() => app.Main.ActiveMdiChild == chat, "tree node brings the channel forward");
 
-				// Minimising needs a window manager, which Xvfb has not: the move that it raises
-				// is raised here, with the state it would have.
+				// minimised (by the window manager's hint), the tray icon shows and its menu restores
+				// the window and ends the program
 				NotifyIcon tray = Ui.Get<NotifyIcon>(app.Main, "notifyIcon1");
-				Ui.Do(() => { app.Main.WindowState = FormWindowState.Maximized; Ui.Call(app.Main, "frmMain_LocationChanged", app.Main, EventArgs.Empty); });
-				Assert.False(Ui.Do(() => tray.Visible));
-				Ui.Do(() => Ui.Get<ContextMenu>(app.Main, "cm3").MenuItems.Cast<MenuItem>().First(i => i.Text == "通常のサイズ").PerformClick());
-				Ui.Until(() => app.Main.WindowState == FormWindowState.Normal && app.Main.ShowInTaskbar, "restored");
+				WindowManager.Hidden(app.Main, true);
+				Ui.Until(() => tray.Visible, "tray icon");
+				ContextMenu menu = Ui.Get<ContextMenu>(app.Main, "cm3");
+				Ui.Do(() => menu.MenuItems.Cast<MenuItem>().First(i => i.Text == "通常のサイズ").PerformClick());
+				WindowManager.Hidden(app.Main, false);
+				Ui.Until(() => app.Main.WindowState == FormWindowState.Normal, "restored");
+				Ui.Do(() => menu.MenuItems.Cast<MenuItem>().First(i => i.Text.EndsWith("の終了")).PerformClick());
+				Assert.True(Ui.Do(() => app.Main.IsDisposed));
+				peer.Wait(":" + app.Nick + "!.* QUIT");
 			}
 		}
 
@@ -804,6 +826,18 @@ namespace IRC_PLUS.Tests
 				Assert.True(Ui.Do(() => about.Opacity) < 1);
 				Ui.Until(() => about.Opacity >= 1, "fade in");
 				Assert.Equal(typeof(frmMain).Assembly.GetName().Name, Ui.Do(() => Ui.Get<Label>(about, "label1").Text));
+
+				// the link goes to the desktop's opener: a recording xdg-open first on PATH
+				string bin = App.Dir + "xdg26/";
+				Directory.CreateDirectory(bin);
+				File.Delete(bin + "opened");
+				File.WriteAllText(bin + "xdg-open", "#!/bin/sh\necho \"$1\" > \"" + bin + "opened\"\n");
+				Process.Start("chmod", "+x " + bin + "xdg-open").WaitForExit();
+				Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+				LinkLabel link = Ui.Get<LinkLabel>(about, "linkLabel1");
+				Ui.Do(() => Ui.Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links.Cast<LinkLabel.Link>().Last())));
+				Ui.Until(() => File.Exists(bin + "opened"), "xdg-open");
+				Assert.Equal("http://www.author.example/\n", File.ReadAllText(bin + "opened"));
 				Ui.Do(() => Ui.Click(about, "cmdOk"));
 				Ui.Until(() => !about.Visible, "closed");
 			}
