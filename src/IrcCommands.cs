@@ -440,7 +440,6 @@ namespace IRC_PLUS
 						ser = RemoveFrontPreFix(x.Text);
 						if(ser == u[0])
 						{
-							x.Focused = false;	// Mono は消した行のフォーカスを残し、次のクリックで落ちる
 							x.Remove();
 							DisplayInfomation(u[0] + "(" + u[2] + ")", null, cb, "q",0);
 							break;
@@ -471,7 +470,6 @@ namespace IRC_PLUS
 				ser = RemoveFrontPreFix(x.Text);
 				if(ser == u[0])
 				{
-					x.Focused = false;	// Mono は消した行のフォーカスを残し、次のクリックで落ちる
 					x.Remove();
 					DisplayInfomation(u[0] + "(" + u[2] + ")", null, cb, "p",0);
 					return;
@@ -493,7 +491,6 @@ namespace IRC_PLUS
 				ser = RemoveFrontPreFix(x.Text);
 				if(ser == p[0])
 				{
-					x.Focused = false;	// Mono は消した行のフォーカスを残し、次のクリックで落ちる
 					x.Remove();
 					string Mes = u[0] + " は " + p[1] + " と言って " + ser + " をキックしました";
 					DisplayInfomation(Mes, ser, cb, "k",0);

@@ -127,6 +127,9 @@ namespace IRC_PLUS
 		}
 		private void lv_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
+			// Mono の ListView はメニューに取られたボタンの離しを知らず、押した行を覚えたまま (その行が消えた後のクリックで落ちる)
+			object items = typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(UserList);
+			items?.GetType().GetField("clicked_item", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(items, null);
 			// Only a right click with at least one selected user opens the user menu.
 			if (e.Button != System.Windows.Forms.MouseButtons.Right)
 				return ;
