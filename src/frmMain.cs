@@ -2763,7 +2763,8 @@ namespace IRC_PLUS
 					rb.Paste();
 					break;
 				case 3:
-					// Mono の SelectAll はキャレットが末尾にあると何も選ばない
+					// Mono の SelectAll はキャレットが末尾だと何も選ばず、Select は前に選んだ長さが残っている（キャレットを動かしても消えない）と何も選ばないので、長さを 0 にして消してから選ぶ
+					rb.SelectionLength = 0;
 					rb.Select(0, rb.TextLength);
 					break;
 				case 4:

@@ -159,6 +159,13 @@ namespace IRC_PLUS.Tests
 				Thread.Sleep(100);
 		}
 
+		// A peer may be the first to need the server, before any form has started it.
+		public static TcpClient Connect()
+		{
+			Start();
+			return new TcpClient("127.0.0.1", Port);
+		}
+
 		static bool Open()
 		{
 			try { using (new TcpClient("127.0.0.1", Port)) return true; }
@@ -296,7 +303,7 @@ namespace IRC_PLUS.Tests
 
 		public Peer(params string[] channels) : this(null, channels) { }
 
-		public Peer(string nick, string[] channels) : this(new TcpClient("127.0.0.1", Server.Port))
+		public Peer(string nick, string[] channels) : this(Server.Connect())
 		{
 			Nick = nick ?? "peer" + (++count) + "_" + Process.GetCurrentProcess().Id % 1000;
 			Send("NICK " + Nick);

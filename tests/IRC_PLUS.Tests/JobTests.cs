@@ -763,6 +763,9 @@ namespace IRC_PLUS.Tests
 				{
 					Ui.Click(app.Main, "mnEditAllSel");
 					Assert.Equal(chat.rich.Text, chat.rich.SelectedText);
+					chat.rich.SelectionStart = 0;
+					Ui.Click(app.Main, "mnEditAllSel");
+					Assert.Equal(chat.rich.Text, chat.rich.SelectedText);
 					Ui.Click(app.Main, "mnEditCopy");
 					Assert.Equal(chat.rich.Text, Clipboard.GetText());
 					Ui.Click(app.Main, "mnEditCls");
