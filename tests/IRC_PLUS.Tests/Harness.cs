@@ -208,11 +208,27 @@ namespace IRC_PLUS.Tests
 
 		public Binder Binder { get { return Ui.Do(() => module.Binders.FirstOrDefault(b => b != null)); } }
 
+		static readonly Stopwatch sinceConnect = new Stopwatch();
+
+		/// <summary>
+		/// Call just before a connection dialog's OK. The 5-second timer of the connection that an
+		/// earlier test made reads the same module.FlagBool and TmpBinder: firing while this attempt
+		/// waits for its ConnectEvent, it reports it unreachable from a pool thread and frees its
+		/// binder. So let that timer fire first.
+		/// </summary>
+		public static void WaitOutConnectTimer()
+		{
+			if (sinceConnect.IsRunning && sinceConnect.ElapsedMilliseconds < 5500)
+				Thread.Sleep(5500 - (int)sinceConnect.ElapsedMilliseconds);
+			sinceConnect.Restart();
+		}
+
 		/// <summary>File > 接続: the connection dialog, then OK.</summary>
 		public void Connect(string channel = null)
 		{
 			Ui.Post(() => Ui.Click(Main, "mnFileCon"));
 			ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
+			WaitOutConnectTimer();
 			Ui.Do(() =>
 			{
 				if (channel != null)

@@ -62,6 +62,7 @@ namespace IRC_PLUS.Tests
 				});
 				Ui.Post(() => Ui.Click(dlg, "cmdUadd"));
 				Ui.Answer(Ui.MessageBox("空白のフィールドがあります"), DialogResult.OK);
+				App.WaitOutConnectTimer();
 				Ui.Do(() =>
 				{
 					Assert.Single(lvu.Items);
@@ -114,6 +115,7 @@ namespace IRC_PLUS.Tests
 				File.WriteAllText(App.Dir + "server.ini", "127.0.0.1:6672\r\n");
 				Ui.Post(() => Ui.Click(app.Main, "mnFileCon"));
 				ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
+				App.WaitOutConnectTimer();
 				Ui.Do(() => Ui.Click(dlg, "cmdOk"));
 				using (Peer server = new Peer(l.AcceptTcpClient()))
 				{

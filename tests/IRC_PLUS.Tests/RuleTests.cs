@@ -18,14 +18,12 @@ namespace IRC_PLUS.Tests
 		[Fact]
 		public void UnreachableServerIsReportedAfterFiveSeconds()
 		{
-			// The 5-second timer of a connection that an earlier test made reads the same
-			// module.FlagBool and would report this attempt early: let it fire first.
-			Thread.Sleep(5500);
 			using (App app = new App())
 			{
 				File.WriteAllText(App.Dir + "server.ini", "127.0.0.1:6671\r\n");
 				Ui.Post(() => Ui.Click(app.Main, "mnFileCon"));
 				ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
+				App.WaitOutConnectTimer();
 				Stopwatch w = Stopwatch.StartNew();
 				Ui.Do(() => Ui.Click(dlg, "cmdOk"));
 				Form box = Ui.MessageBox("サーバーが見つかりません", 15000);
