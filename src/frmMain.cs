@@ -3561,6 +3561,8 @@ namespace IRC_PLUS
 		private void menuItem19_Click(object sender, System.EventArgs e)
 		{
 			base.Close();
+			// Mono の NotifyIcon は components で破棄されず、閉じる間の最小化イベントでまた表示されるため、ここで隠す
+			notifyIcon1.Visible = false;
 			base.Dispose();
 		}
 

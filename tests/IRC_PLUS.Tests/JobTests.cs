@@ -806,7 +806,7 @@ namespace IRC_PLUS.Tests
 				Ui.Until(() => app.Main.ActiveMdiChild == chat, "tree node brings the channel forward");
 
 				// minimised (by the window manager's hint), the tray icon shows and its menu restores
-				// the window and ends the program
+				// the window; minimised again, its menu ends the program and takes the icon away
 				NotifyIcon tray = Ui.Get<NotifyIcon>(app.Main, "notifyIcon1");
 				WindowManager.Hidden(app.Main, true);
 				Ui.Until(() => tray.Visible, "tray icon");
@@ -814,8 +814,11 @@ namespace IRC_PLUS.Tests
 				Ui.Do(() => menu.MenuItems.Cast<MenuItem>().First(i => i.Text == "通常のサイズ").PerformClick());
 				WindowManager.Hidden(app.Main, false);
 				Ui.Until(() => app.Main.WindowState == FormWindowState.Normal, "restored");
+				WindowManager.Hidden(app.Main, true);
+				Ui.Until(() => app.Main.WindowState == FormWindowState.Minimized && tray.Visible, "minimised to the tray again");
 				Ui.Do(() => menu.MenuItems.Cast<MenuItem>().First(i => i.Text.EndsWith("の終了")).PerformClick());
 				Assert.True(Ui.Do(() => app.Main.IsDisposed));
+				Assert.False(Ui.Do(() => tray.Visible));
 				peer.Wait(":" + app.Nick + "!.* QUIT");
 			}
 		}
