@@ -94,10 +94,10 @@ namespace IRC_PLUS
 					if ( str[i].Length != 0 )
 					{
 						// Each non-empty line must be "server:port"; a line with no ':' makes
-						// IndexOf return -1 and Substring throws, so Init fails. Only the first
+						// LastIndexOf return -1 and Substring throws, so Init fails. Only the last
 						// ':' splits, e.g. "irc.example:6667" gives "irc.example" and "6667".
-						args[0] = str[i].Substring(0, str[i].IndexOf(':'));
-						args[1] = str[i].Substring(str[i].IndexOf(':') + 1);
+						args[0] = str[i].Substring(0, str[i].LastIndexOf(':'));
+						args[1] = str[i].Substring(str[i].LastIndexOf(':') + 1);
 
 						// One args array is reused for every line; this works because ListViewItem
 						// copies the strings into its own subitems when it is built.
@@ -192,9 +192,9 @@ namespace IRC_PLUS
 				}
 			}
 
-			module.GetPrivateProfileString("Server","OpenWindow","",szBuff,(uint)szBuff.Capacity,module.iniPath);
-			// Convert.ToBoolean accepts only "True"/"False" (any case); an absent key reads as ""
-			// and throws, so the key must be written before the dialog is first opened.
+			module.GetPrivateProfileString("Server","OpenWindow",false.ToString(),szBuff,(uint)szBuff.Capacity,module.iniPath);
+			// Convert.ToBoolean accepts only "True"/"False" (any case); an absent key reads as
+			// the default "False".
 			chkWindow.Checked=Convert.ToBoolean(szBuff.ToString());
 		}
 		/// <summary>
@@ -291,7 +291,7 @@ namespace IRC_PLUS
 			// 
 			this.nuUpDown.Location = new System.Drawing.Point(128, 40);
 			this.nuUpDown.Maximum = new System.Decimal(new int[] {
-																	 9999,
+																	 65535,
 																	 0,
 																	 0,
 																	 0});
@@ -659,7 +659,7 @@ namespace IRC_PLUS
 			module.WritePrivateProfileString("User","Selected",txtNick.Text,module.iniPath);
 
 			//チャンネル名を書き込み
-			module.WritePrivateProfileString("Server","Channel",txtChan.Text,module.iniPath);
+			module.WritePrivateProfileString("Server","Channel",radioJoin.Checked ? txtChan.Text : "",module.iniPath);
 			
 		}
 
@@ -755,7 +755,7 @@ namespace IRC_PLUS
 			module.Infos.RealName = txtReal.Text;
 			module.Infos.RegName = txtReg.Text;
 			module.Infos.Server = txtNewServer.Text;
-			// The NumericUpDown range is 0 to 9999 with no decimals, so the string always converts
+			// The NumericUpDown range is 0 to 65535 with no decimals, so the string always converts
 			// to an int.
 			module.Infos.intPort = Convert.ToInt32(nuUpDown.Value.ToString());
 			module.opt.Joinbool = this.radioJoin.Checked;
@@ -789,7 +789,7 @@ namespace IRC_PLUS
 				ListViewItem wLi = lvs.SelectedItems[0];
 				this.txtNewServer.Text = wLi.SubItems[0].Text;
 				// Convert.ToDecimal throws if the port column is not numeric, and assigning a
-				// value above 9999 to the NumericUpDown throws ArgumentOutOfRangeException.
+				// value above 65535 to the NumericUpDown throws ArgumentOutOfRangeException.
 				this.nuUpDown.Value = Convert.ToDecimal(wLi.SubItems[1].Text);
 			} else {
 				this.txtNewServer.Text = "";

@@ -24,7 +24,9 @@ namespace IRC_PLUS
 
 		public string ShowDialog()
 		{
-			this.fBrowser.ShowDialog();
+			// キャンセルでは空の文字列を返す
+			if(this.fBrowser.ShowDialog() != DialogResult.OK)
+				return("");
 			return(this.fBrowser.DirectoryPath);
 		} 
 

@@ -344,9 +344,10 @@ namespace IRC_PLUS
 			{
 				foreach(Binder bn in module.Binders)
 				{
+					// 閉じた接続の空きの後ろも探す
 					if(bn == null)
 					{
-						return null;
+						continue;
 					}
 					else if(bn.mWs == ws)
 					{
@@ -366,6 +367,11 @@ namespace IRC_PLUS
 		{
 			uf = RemoveFrontCol(uf);
 			string[] nickPart = uf.Split(new char[1]{'!'}, 2);
+			// サーバー名やニックネームだけの送り手は、ユーザー名とホストが空になる
+			if(nickPart.Length < 2)
+			{
+				return new string[3]{nickPart[0], "", ""};
+			}
 			string[] hostPart = nickPart[1].Split(new char[1]{'@'}, 2);
 			string[] re = new string[3]{nickPart[0], hostPart[0], hostPart[1]};//nick, realname, host
 
@@ -417,7 +423,7 @@ namespace IRC_PLUS
 				else
 				{
 					CMD_ = "privmsg " + u[0] + " :" + Mes;
-					Sender = "\x001" + cb.mSubject;
+					Sender = "\x001" + u[0];
 				}
 				SendDataToSock(CMD_, bn.mWs);
 				DisplayMessage(Mes, cb, Sender , 0);
@@ -549,7 +555,8 @@ namespace IRC_PLUS
 			{
 				q = palam[3].Split(new char[1]{' '}, 3);
 				q[2] = RemoveFrontCol(q[2]);
-				module.TextBuffer2 = module.TextBuffer2 + q[2];
+				// 行が分かれて来ても、名前と名前の間に空白を置く
+				module.TextBuffer2 = (module.TextBuffer2 + " " + q[2]).Trim();
 				return;
 			}
 			
@@ -633,6 +640,8 @@ namespace IRC_PLUS
 			{
 				module.FlagBoolList = false;
 				System.Timers.Timer aTimer = new System.Timers.Timer(8000);
+				// 一覧とダイアログに触れるので、フォームのスレッドで動かす
+				aTimer.SynchronizingObject = module.frmMainRef;
 				aTimer.Elapsed+=new ElapsedEventHandler(OnTimedEvent);
 				aTimer.Enabled = true;
 			}
@@ -749,6 +758,8 @@ namespace IRC_PLUS
 				string target = SR.ReadToEnd();
 				SR.Close();
 				string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(Kira.UpDown.Value) );
+				// 最後の要素には残りの行がすべて入るので、その一行目だけにする
+				split[split.Length - 1] = split[split.Length - 1].Split('\n')[0];
 				ListViewItem[] lvitem = new ListViewItem[split.Length];
 				string[] person = new string[3]{"", "", ""};
 				for(int i = 0; i < split.Length; i++)
@@ -781,7 +792,10 @@ namespace IRC_PLUS
 				Kira.cmdReflesh.Enabled = true;
 				module.TextBuffer = "";
 			}
-			catch{}
+			catch(Exception error)
+			{
+				MessBoxErrorShow(error.Message);
+			}
 			finally
 			{
 				if(module.frmMainRef.insList != null)
@@ -810,6 +824,8 @@ namespace IRC_PLUS
 			string target = SR.ReadToEnd();
 			SR.Close();
 			string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(dl.UpDown.Value) );
+			// 最後の要素には残りの行がすべて入るので、その一行目だけにする
+			split[split.Length - 1] = split[split.Length - 1].Split('\n')[0];
 			ListViewItem[] lvitem = new ListViewItem[split.Length];
 			string[] person = new string[3]{"", "", ""};
 			try

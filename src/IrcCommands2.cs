@@ -452,10 +452,16 @@ namespace IRC_PLUS
 				}
 				// Mode 0 saves plain text. Any other value saves rich text.
 				rb.SaveFile(FilePath,MyMode);	//名前をつけて.logを作る
-			}catch
+			}catch(Exception e)
 			{
-				//ディレクトリが見つからない例外の場合
+				//ディレクトリが見つからない例外の場合は、作ってもう一度保存する
+				if(Directory.Exists(module.AppPath + "log"))
+				{
+					IrcCommands.MessBoxErrorShow(e.Message);
+					return;
+				}
 				Directory.CreateDirectory(module.AppPath + "log");
+				SaveLog(rb, Mode, FilePath);
 			}
 		}
 
@@ -579,7 +585,8 @@ namespace IRC_PLUS
 				// the array leaves the message uncoloured.
 				if(module.ColorArray[i].Name == cl.Name)
 				{
-					mes = "\x003" + i.ToString()+ mes;	// '\x003' is ASCII [ETX] (end of text) control char 
+					// 二桁にして、数字で始まる本文と混ざらないようにする
+					mes = "\x003" + i.ToString("00")+ mes;	// '\x003' is ASCII [ETX] (end of text) control char 
 					break;
 				}
 			}

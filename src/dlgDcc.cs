@@ -60,12 +60,12 @@ namespace IRC_PLUS
 		{
 			System.Text.StringBuilder rt = new System.Text.StringBuilder(256);
 			// When the key is missing, a default of False is written and Init runs again to read
-			// it back.
+			// it back; when it cannot be written, the box stays unchecked.
 			module.GetPrivateProfileString("Dcc", "CloseWindow", "", rt, (uint)rt.Capacity, module.iniPath);
 			if (rt.Length == 0)
 			{
-				module.WritePrivateProfileString("Dcc", "CloseWindow", false.ToString(), module.iniPath);
-				Init();
+				if (module.WritePrivateProfileString("Dcc", "CloseWindow", false.ToString(), module.iniPath) != 0)
+					Init();
 			}
 			else
 			{
@@ -84,14 +84,14 @@ namespace IRC_PLUS
 					int port = Convert.ToInt32(label4.Text);
 					long loIp = Convert.ToInt64(label5.Text);
                     IPAddress reIp = new IPAddress(IrcCommands2.GetNetIp(loIp));
-                    IPHostEntry rehost = Dns.GetHostByAddress(reIp);
 					if (DccTcp != null)
 					{
 						DccTcp.Close();
 					}
-					DccTcp.Connect(rehost.HostName, port);
+					// 逆引きのできないアドレスにもつなぐ
+					DccTcp.Connect(reIp.ToString(), port);
                     // The progress bar takes an int, so a size beyond Int32.MaxValue throws here
-                    // and the empty catch ends the click silently.
+                    // and the catch shows the error.
                     pb.Maximum = Convert.ToInt32(FileSize);
                     FileInfo nfile = new FileInfo(txtFile.Text);
                     if (nfile.Exists)
@@ -110,16 +110,18 @@ namespace IRC_PLUS
 					long loAdr = IrcCommands2.GetLongIp(loIp.Address);
 					pb.Maximum = Convert.ToInt32(FileSize);
 					DccTcp.Listen();
-					// The CTCP message is wrapped in \x01 characters and carries the file name,
-					// the local IP as a number, the listening port and the size, in that order.
-					string Text = "privmsg " + label2.Text +  " :" + (char)1 + "dcc send " + fileName + " " + loAdr.ToString() + " " + DccTcp.LocalPort.ToString() + " " + FileSize.ToString() + (char)1;
+					// The CTCP message is wrapped in \x01 characters and carries the file name (its
+					// spaces as '_', since the words are split on spaces), the local IP as a number,
+					// the listening port and the size, in that order.
+					string Text = "privmsg " + label2.Text +  " :" + (char)1 + "dcc send " + fileName.Replace(' ', '_') + " " + loAdr.ToString() + " " + DccTcp.LocalPort.ToString() + " " + FileSize.ToString() + (char)1;
 					IrcCommands.SendDataToSock(Text, SockRef);
 					cmdOk.Enabled = false;
 					label1.Text += "\r\n接続要求待ち・・・";
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				IrcCommands.MessBoxErrorShow(ex.Message);
 			}
 		}
 
@@ -133,6 +135,10 @@ namespace IRC_PLUS
 			pb.Value = pb.Maximum;
 			cmdOk.Enabled = false;
 			label1.Text = "送受信が完了しました";
+			if (fs != null)
+			{
+				fs.Close();
+			}
 			if (chkClose.Checked)
 			{
 				Close();
@@ -209,8 +215,16 @@ namespace IRC_PLUS
 			else
 			{
 				// In send mode each arriving acknowledgement triggers the next chunk, so the
-				// transfer is paced by the receiver.
-				SendDataTo();
+				// transfer is paced by the receiver. The acknowledgement of the whole file ends it.
+				if (newData.Length >= 4 && (uint)IPAddress.NetworkToHostOrder(BitConverter.ToInt32(newData, newData.Length - 4)) == FileSize)
+				{
+					DccTcp.Close();
+					Dcctcp_CloseEvent(DccTcp, EventArgs.Empty);
+				}
+				else
+				{
+					SendDataTo();
+				}
 			}
         }
 

@@ -980,8 +980,9 @@ namespace IRC_PLUS
 
 		/// <summary>
 		/// The subject list depends on the action. Action 4 lists the file names, without their
-		/// directory, from the sound folder. Action 7 lists the CTCP commands. Actions 8 to 10 take
-		/// no subject. All other actions get a single blank entry to type over.
+		/// directory, from the sound folder, and none when it is missing or empty. Action 7 lists
+		/// the CTCP commands. Actions 8 to 10 take no subject. All other actions get a single
+		/// blank entry to type over.
 		/// </summary>
 		private void comAaction_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -990,7 +991,7 @@ namespace IRC_PLUS
 			int		wNum = comAaction.SelectedIndex;
 			if(wNum == 4)
 			{
-				string[]		rep = Directory.GetFiles(module.opt.Bsoundtxt);
+				string[]		rep = Directory.Exists(module.opt.Bsoundtxt) ? Directory.GetFiles(module.opt.Bsoundtxt) : new string[0];
 				for(int i = 0 ; i < rep.Length ; ++i)
 					rep[i] = Path.GetFileName(rep[i]);
 				comAsub.Items.AddRange(rep);
@@ -1013,7 +1014,8 @@ namespace IRC_PLUS
 			{
 				comAsub.Items.Add("");
 			}
-			comAsub.SelectedIndex = 0;
+			if(comAsub.Items.Count > 0)
+				comAsub.SelectedIndex = 0;
 		}
 
 		/// <summary>
@@ -1305,11 +1307,14 @@ namespace IRC_PLUS
 			if(cListLogon.FindStringExact(wTemp) != -1)
 				return;
 
-			if(cListLogon.Items.Count >= 5)
+			// A change does not grow the list, so a full list of five can still be changed.
+			if(cListLogon.Items.Count > 5)
 				return;
 
+			bool		wChecked = cListLogon.GetItemChecked(cListLogon.SelectedIndex);
 			cListLogon.Items.Insert(cListLogon.SelectedIndex, wTemp);
 			cListLogon.Items.Remove(cListLogon.SelectedItem);
+			cListLogon.SetItemChecked(cListLogon.Items.IndexOf(wTemp), wChecked);
 			cmdChangeLogon.Enabled = false;
 		}
 

@@ -553,7 +553,7 @@ namespace IRC_PLUS
             // 
             this.nuUpDown.Location = new System.Drawing.Point(16, 80);
             this.nuUpDown.Maximum = new System.Decimal(new int[] {
-                                                                     9999,
+                                                                     65535,
                                                                      0,
                                                                      0,
                                                                      0});
@@ -879,11 +879,11 @@ namespace IRC_PLUS
 				{
 					if (dat[i].Length==0)
 						continue;
-					// Each server line is split at its first ':'. Example: "irc.example:6667"
-					// gives "irc.example" and "6667". A line with no ':' makes IndexOf return -1,
-					// and Substring then throws.
-					MyStrings[0] = dat[i].Substring(0,dat[i].IndexOf(':'));
-					MyStrings[1] = dat[i].Substring(dat[i].IndexOf(':')+1);
+					// Each server line is split at its last ':', so a host may hold ':'. Example:
+					// "irc.example:6667" gives "irc.example" and "6667". A line with no ':' makes
+					// LastIndexOf return -1, and Substring then throws.
+					MyStrings[0] = dat[i].Substring(0,dat[i].LastIndexOf(':'));
+					MyStrings[1] = dat[i].Substring(dat[i].LastIndexOf(':')+1);
 					ListViewItem MyItem = new ListViewItem(MyStrings,1);
 					this.lvs.Items.Add(MyItem);
 				}
@@ -1067,8 +1067,10 @@ namespace IRC_PLUS
 		private void chCignore_CheckedChanged(object sender, System.EventArgs e)
 		{
 			// This toggles every control in gb, labels included. Each one becomes disabled while
-			// CTCP requests are ignored.
+			// CTCP requests are ignored; the version text and time offset then follow their boxes.
 			foreach (Control i in gb.Controls)	i.Enabled = !this.chCignore.Checked;
+			this.txtCversion.Enabled &= this.chCversion.Checked;
+			this.UpDowntime.Enabled &= this.chCtime.Checked;
 		}
 
 		/// <summary>
@@ -1230,8 +1232,8 @@ namespace IRC_PLUS
 		{
 			DirectoryPicker dpsound = new DirectoryPicker();
 			String szDir = dpsound.ShowDialog();
-			// The picker is taken to return an empty string on cancel. In that case the current
-			// path is kept.
+			// The picker returns an empty string on cancel. In that case the current path is
+			// kept.
 			if (szDir!="")
 				this.txtBsound.Text = szDir;
 
@@ -1255,7 +1257,7 @@ namespace IRC_PLUS
 			   ポートを　「サーバー・ポート」　入力フィールドに入れる */
 			ListViewItem li = this.lvs.SelectedItems[0];
 			this.txtNewServer.Text = li.SubItems[0].Text;
-			// The port text comes from server.ini. Text that is not numeric, or outside 0 to 9999,
+			// The port text comes from server.ini. Text that is not numeric, or outside 0 to 65535,
 			// throws here.
 			this.nuUpDown.Value = Convert.ToDecimal(li.SubItems[1].Text);
 		}

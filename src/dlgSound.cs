@@ -122,6 +122,8 @@ namespace IRC_PLUS
 			string[] SFileName;
 			int i;
 
+			if(!System.IO.Directory.Exists(module.opt.Bsoundtxt))
+				return;
 			SFileName = System.IO.Directory.GetFiles(module.opt.Bsoundtxt , "*.wav");
 			for(i = 0; i < SFileName.Length; i++)
 			{

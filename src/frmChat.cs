@@ -74,6 +74,8 @@ namespace IRC_PLUS
 		{
 			if (e.KeyChar == '\r')
 			{
+				// 改行は入力欄に入れない
+				e.Handled = true;
 				SendMessage(0);
 			}
 		}
@@ -407,6 +409,7 @@ namespace IRC_PLUS
 				IrcCommands.SendDataToSock(mData, CBRef.ParentBinder.mWs);
 				IrcCommands.DisplayInfomation(CBRef.ParentBinder.mNick, insSound.txtSound.Text, CBRef, "s", 0);
 			}
+			insSound.Dispose();
 			insSound = null;
 		}
 

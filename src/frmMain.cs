@@ -25,7 +25,6 @@ namespace IRC_PLUS
 		public dlgUser insUser;
 		public dlgMaclo insMaclo;
 		private dlgColorPic insColor;
-		private Binder TmpBinder;
 		private System.Windows.Forms.MenuItem mnFile;
 		private System.Windows.Forms.MenuItem mnFileCon;
 		private System.Windows.Forms.MenuItem mnFileDis;
@@ -2186,9 +2185,8 @@ namespace IRC_PLUS
 		private void OnLoad_Form(object sender, System.EventArgs e)
 		{
 			System.Text.StringBuilder inBuffer = new System.Text.StringBuilder(256);
-			module.GetPrivateProfileString("Server", "OpenWindow", "", inBuffer, (uint)inBuffer.Capacity, module.iniPath);
-			// A missing "OpenWindow" key gives an empty string, which Convert.ToBoolean rejects
-			// with an exception during Load.
+			module.GetPrivateProfileString("Server", "OpenWindow", false.ToString(), inBuffer, (uint)inBuffer.Capacity, module.iniPath);
+			// A missing "OpenWindow" key reads as the default "False".
 			if (Convert.ToBoolean(inBuffer.ToString()))
 				mnFileCon.PerformClick();
 		}
@@ -2215,20 +2213,16 @@ namespace IRC_PLUS
 				module.tcp[tNum].Tag = "c";	//接続側
 				module.Binders[tRef].mSockRefnum = tNum;
 				module.tcp[tNum].Connect(module.Infos.Server, module.Infos.intPort);	//接続
-				// FlagBool is cleared after Connect is called. The timeout handler reads it, and
-				// tcp_ConnectEvent sets it back to true.
-				module.FlagBool = false;
 				#region サーバーが応答しないかどうか 5秒立ったらBreak
-				// This timer fires once after 5 seconds on a pool thread. If ConnectEvent has not
-				// set FlagBool by then, OnTimedEvent2 treats the server as unreachable and frees
-				// the binder.
+				// This timer fires once after 5 seconds on the form's thread. If tcp_ConnectEvent
+				// has not named this attempt's binder by then, OnTimedEvent2 treats the server as
+				// unreachable and frees that binder; a second connect keeps its own timer.
+				Binder pending = module.Binders[tRef];
 				System.Timers.Timer t = new System.Timers.Timer(5000);
-				t.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent2);
+				t.SynchronizingObject = this;
+				t.Elapsed += delegate(object source, System.Timers.ElapsedEventArgs te) { OnTimedEvent2(source, pending); };
 				t.Enabled = true;
 				#endregion
-				// TmpBinder holds only the most recent attempt. A second connect started within
-				// the 5 seconds replaces it before the first timer checks.
-				TmpBinder = module.Binders[tRef];
 			}
 			catch (Exception e)
 			{
@@ -2242,13 +2236,14 @@ namespace IRC_PLUS
 		/// Only the first elapsed tick does anything. Disabling the timer stops it from repeating
 		/// every 5 seconds.
 		/// </summary>
-		private void OnTimedEvent2(Object source, System.Timers.ElapsedEventArgs e)
+		private void OnTimedEvent2(Object source, Binder bn)
 		{	
 			(source as System.Timers.Timer).Enabled = false;
-			if (!(module.FlagBool == true))
+			// まだつながらず、その間に閉じられてもいない接続だけ
+			if (bn.mServer == null && module.Binders[bn.mIndex] == bn)
 			{
 				IrcCommands.MessBoxErrorShow("サーバーが見つかりません");
-				IrcCommands.DisposeBinder(TmpBinder);
+				IrcCommands.DisposeBinder(bn);
 			}
 		}
 
@@ -2410,8 +2405,6 @@ namespace IRC_PLUS
 
 		private void tcp_ConnectEvent(object sender, System.EventArgs e)
 		{
-			// Setting FlagBool tells the pending 5-second timeout that this connection succeeded.
-			module.FlagBool = true;
 			AxMSWinsockLib.AxWinsock tws = sender as AxMSWinsockLib.AxWinsock;
 			//ユーザ情報を申請
 			string sendData;
@@ -2428,7 +2421,8 @@ namespace IRC_PLUS
 			IrcCommands.SendDataToSock("nick " + module.Infos.NickName, tws);
 			Binder tBnd = IrcCommands.GetBinderFromWs(tws);
 			// The binder learns its server name only here, so AddServer must run after this line
-			// for the tab, tree node and status text to be labelled.
+			// for the tab, tree node and status text to be labelled. The name also tells the
+			// pending 5-second timeout that this connection succeeded.
 			tBnd.mServer = tws.RemoteHost;	//ここで登録
 			tBnd.mNick = module.Infos.NickName;
 			AddServer(tBnd);
@@ -2460,14 +2454,13 @@ namespace IRC_PLUS
 
 		private void frmMain_Closed(object sender, System.EventArgs e)
 		{
-			// The loop stops at the first null slot, so binders stored after a gap are not
-			// disposed on close.
+			// Empty slots are skipped, so binders stored after a gap are disposed too.
 			foreach (Binder bn in module.Binders)
 			{
 				if (bn != null)
 					IrcCommands.DisposeBinder(bn);
 				else
-					break;
+					continue;
 			}
 		}
 

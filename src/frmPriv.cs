@@ -118,6 +118,8 @@ namespace IRC_PLUS
 		{
 			if(e.KeyChar == 13)
 			{
+				// 改行は入力欄に入れない
+				e.Handled = true;
 				txtMes.Text = txtMes.Text.Trim();
 				if(txtMes.Text == "")
 				{

@@ -124,6 +124,8 @@ namespace IRC_PLUS
 			//ENTER?
 			if(e.KeyChar == 13)
 			{
+				// 改行は入力欄に入れない
+				e.Handled = true;
 				txtMes.Text = txtMes.Text.Trim();
 				if(txtMes.Text == "")
 				{

@@ -325,12 +325,17 @@ namespace IRC_PLUS
 				sTmp[1] = sChannel;
 				sTmp[2] = sMes;
 				cbTmp = cb;
+				// Each timer keeps its own event's values, so a second event within the delay does
+				// not overwrite them.
+				string[] sArgs = sTmp;
+				ChildBinder cbArg = cbTmp;
 
 				//ACTION DELAY 
 				int dly = module.opt.intActionDelay * 1000;
                 
 				System.Timers.Timer myTimer = new System.Timers.Timer(Convert.ToDouble(dly));
-				myTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent2);
+				myTimer.SynchronizingObject = module.frmMainRef;
+				myTimer.Elapsed += delegate(object source, ElapsedEventArgs e) { OnTimedEvent2(source, sArgs, cbArg); };
 
 				// Start the timer
 				myTimer.Enabled = true;
@@ -339,15 +344,15 @@ namespace IRC_PLUS
 
 		/// <summary>
 		/// System.Timers.Timer repeats by default, so it is disabled and closed to fire once.
-		/// Without a synchronizing object it runs on a pool thread, and CallAction runs there too.
+		/// The main form is its synchronizing object, so CallAction runs on the form's thread.
 		/// </summary>
-		private void OnTimedEvent2(object source, System.Timers.ElapsedEventArgs e)
+		private void OnTimedEvent2(object source, string[] sArgs, ChildBinder cbArg)
 		{
 			//Fire Once
 			(source as System.Timers.Timer).Enabled = false;
 			(source as System.Timers.Timer).Close();
 
-			CallAction(sTmp[0], sTmp[1], sTmp[2], cbTmp);
+			CallAction(sArgs[0], sArgs[1], sArgs[2], cbArg);
 		}
 
 		/// <summary>
@@ -504,7 +509,7 @@ namespace IRC_PLUS
 
 					//ACTION(11)
 				case 11:
-					stFormat = "privmsg " + sChannel + " :\x001ACTION " + ActionSubject + "\x001";
+					stFormat = "privmsg " + sChannel + " :\x0001ACTION " + ActionSubject + "\x001";
 					IrcCommands.DisplayInfomation(cb.ParentBinder.mNick, ActionSubject, cb, "a", 0);
 					break;
 				default:					
@@ -526,17 +531,18 @@ namespace IRC_PLUS
 			string st = sr.ReadToEnd();
 			sr.Close();
 
-			// Splits on '\n' only, so lines from CRLF files keep their trailing '\r'.
-			string[] Stackings = st.Split(new char[]{'\n'});
+			// Splits on '\n' only, so lines from CRLF files keep their trailing '\r'. The file's
+			// last line end is dropped first, so no empty piece follows the last line.
+			string[] Stackings = st.TrimEnd('\r', '\n').Split(new char[]{'\n'});
 			if(Stackings.Length == 0)
 			{
 				return null;
 			}
 
 			Random rnd = new Random();
-			// Next(n) returns 0 to n - 1, so the last piece is never picked. "a\r\nb\r\n" gives 3
-			// pieces and picks index 0 or 1. A one-piece file gives Next(0), which is 0.
-			int rs = rnd.Next(Stackings.Length - 1);
+			// Next(n) returns 0 to n - 1, so every line can be picked. "a\r\nb\r\n" and "a\r\nb"
+			// both give 2 pieces.
+			int rs = rnd.Next(Stackings.Length);
 			
 			return Stackings[rs];
 		}

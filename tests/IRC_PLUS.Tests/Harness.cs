@@ -208,27 +208,11 @@ namespace IRC_PLUS.Tests
 
 		public Binder Binder { get { return Ui.Do(() => module.Binders.FirstOrDefault(b => b != null)); } }
 
-		static readonly Stopwatch sinceConnect = new Stopwatch();
-
-		/// <summary>
-		/// Call just before a connection dialog's OK. The 5-second timer of the connection that an
-		/// earlier test made reads the same module.FlagBool and TmpBinder: firing while this attempt
-		/// waits for its ConnectEvent, it reports it unreachable from a pool thread and frees its
-		/// binder. So let that timer fire first.
-		/// </summary>
-		public static void WaitOutConnectTimer()
-		{
-			if (sinceConnect.IsRunning && sinceConnect.ElapsedMilliseconds < 5500)
-				Thread.Sleep(5500 - (int)sinceConnect.ElapsedMilliseconds);
-			sinceConnect.Restart();
-		}
-
 		/// <summary>File > 接続: the connection dialog, then OK.</summary>
 		public void Connect(string channel = null)
 		{
 			Ui.Post(() => Ui.Click(Main, "mnFileCon"));
 			ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
-			WaitOutConnectTimer();
 			Ui.Do(() =>
 			{
 				if (channel != null)
@@ -241,6 +225,21 @@ namespace IRC_PLUS.Tests
 			Ui.Until(() => Status != null && Status.rich.Text.Contains("Welcome"), "MOTD");
 			if (channel != null)
 				Chat(channel);
+		}
+
+		/// <summary>File > 接続 to a scripted server; returns its end of the connection.</summary>
+		public Peer ConnectToScript()
+		{
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			File.WriteAllText(Dir + "server.ini", "127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "\r\n");
+			Ui.Post(() => Ui.Click(Main, "mnFileCon"));
+			ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
+			Ui.Do(() => Ui.Click(dlg, "cmdOk"));
+			Peer server = new Peer(l.AcceptTcpClient());
+			l.Stop();
+			server.Wait("^nick ");
+			return server;
 		}
 
 		public frmStat Status { get { return Ui.Do(() => Main.MdiChildren.OfType<frmStat>().FirstOrDefault()); } }

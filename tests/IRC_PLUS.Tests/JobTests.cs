@@ -40,6 +40,14 @@ namespace IRC_PLUS.Tests
 			dlg = Ui.Wait<ConnectionSettingsForm>();
 			Assert.False(Ui.Do(() => module.opt.Bsound));
 			Ui.Do(() => { Ui.Click(dlg, "cmdCancel"); main.Dispose(); });
+
+			// a setting.ini without OpenWindow starts, and the dialog opens from the menu unticked
+			File.WriteAllText(App.Dir + "setting.ini", ini.Replace("OpenWindow=True", ""));
+			Ui.Do(() => { main = new frmMain(); main.Show(); });
+			Ui.Post(() => Ui.Click(main, "mnFileCon"));
+			dlg = Ui.Wait<ConnectionSettingsForm>();
+			Assert.False(Ui.Do(() => Ui.Get<CheckBox>(dlg, "chkWindow").Checked));
+			Ui.Do(() => { Ui.Click(dlg, "cmdCancel"); main.Dispose(); });
 		}
 
 		[Fact]
@@ -62,7 +70,6 @@ namespace IRC_PLUS.Tests
 				});
 				Ui.Post(() => Ui.Click(dlg, "cmdUadd"));
 				Ui.Answer(Ui.MessageBox("空白のフィールドがあります"), DialogResult.OK);
-				App.WaitOutConnectTimer();
 				Ui.Do(() =>
 				{
 					Assert.Single(lvu.Items);
@@ -108,23 +115,13 @@ namespace IRC_PLUS.Tests
 
 			// ngircd refuses a PASS that it does not ask for and shows no user modes to others,
 			// so a scripted server takes these lines
-			TcpListener l = new TcpListener(IPAddress.Loopback, 6672);
-			l.Start();
 			using (App app = new App("Option/Snormal=False", "Option/Sidtxt=ident3", "Option/Spasstxt=pass3", "Option/Bident=False"))
+			using (Peer server = app.ConnectToScript())
 			{
-				File.WriteAllText(App.Dir + "server.ini", "127.0.0.1:6672\r\n");
-				Ui.Post(() => Ui.Click(app.Main, "mnFileCon"));
-				ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
-				App.WaitOutConnectTimer();
-				Ui.Do(() => Ui.Click(dlg, "cmdOk"));
-				using (Peer server = new Peer(l.AcceptTcpClient()))
-				{
-					server.Wait("^nick " + app.Nick + "$");
-					Assert.Equal(0, server.Index("^pass pass3$"));
-					Assert.Equal(1, server.Index("^user ident3 "));
-					server.Wait("^mode " + app.Nick + " \\+i$");
-				}
-				l.Stop();
+				server.Wait("^nick " + app.Nick + "$");
+				Assert.Equal(0, server.Index("^pass pass3$"));
+				Assert.Equal(1, server.Index("^user ident3 "));
+				server.Wait("^mode " + app.Nick + " \\+i$");
 			}
 		}
 
@@ -150,6 +147,14 @@ namespace IRC_PLUS.Tests
 				app.Say(app.Status, "/quit");
 				Ui.Answer(Ui.MessageBox("irc.test.example から切断しました"), DialogResult.OK);
 				Ui.Until(() => app.Main.MdiChildren.Length == 0, "windows closed");
+
+				// two connections at once: after the first one closes, the second still gets its lines
+				app.Connect();
+				app.Connect();
+				Ui.Until(() => app.Main.MdiChildren.OfType<frmStat>().Count(s => s.rich.Text.Contains("Welcome")) == 2, "second connection");
+				Ui.Do(() => app.Main.MdiChildren.OfType<frmStat>().First(s => s.CBRef.ParentBinder.mIndex == 0).Close());
+				peer.Send("PRIVMSG " + app.Nick + "_ :to the second");
+				app.WaitText(app.Priv(peer.Nick).rich, "to the second");
 			}
 		}
 
@@ -195,6 +200,21 @@ namespace IRC_PLUS.Tests
 				op.Wait(":" + app.Nick + "!.* PART #job5");
 				Ui.Until(() => chat.IsDisposed, "window closed");
 			}
+
+			// a member list in two 353 lines, and a mode change from a plain server name before
+			// another line of the same block
+			using (App app = new App())
+			using (Peer server = app.ConnectToScript())
+			{
+				string me = " " + app.Nick + " ";
+				server.Send(":" + app.Nick + "!u@h JOIN :#names\r\n:srv 353" + me + "= #names :@" + app.Nick + " a1\r\n:srv 353" + me + "= #names :b1 c1\r\n:srv 366" + me + "#names :End");
+				frmChat chat = app.Chat("#names");
+				Ui.Until(() => chat.UserList.Items.Count == 4, "four members");
+				Assert.Equal(new[] { "@" + app.Nick, "a1", "b1", "c1" }, Ui.Do(() => chat.UserList.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t, StringComparer.Ordinal).ToArray()));
+				server.Send(":srv MODE #names +o b1\r\n:b1!u@h PRIVMSG #names :after the mode");
+				app.WaitText(chat.rich, "after the mode");
+				Assert.Contains("srv は b1 をチャンネルオペレーターにしました", Ui.Do(() => chat.rich.Text));
+			}
 		}
 
 		[Fact]
@@ -220,7 +240,7 @@ namespace IRC_PLUS.Tests
 				Ui.Until(() => chat.txtMes.ForeColor == Color.Blue, "input in blue");
 				Ui.Do(() => Ui.Click(app.Main, "mnFormBold"));
 				app.Say(chat, "blue6");
-				peer.Wait("PRIVMSG #job6 :\u0002\u00032blue6$");
+				peer.Wait("PRIVMSG #job6 :\u0002\u000302blue6$");
 
 				app.Select(chat, peer.Nick);
 				Ui.Do(() => { chat.txtMes.Text = "psst6"; Ui.Click(chat, "cmdPriv"); });
@@ -327,6 +347,20 @@ namespace IRC_PLUS.Tests
 				dlgList old = list;
 				list = Ui.Wait<dlgList>(f => f != old, 15000);
 				Assert.NotNull(row("#job10b"));
+				Ui.Do(() => Ui.Click(list, "cmdCancel"));
+			}
+
+			// a list whose end (323) does not come is shown after 8 s, on the form's thread
+			using (App app = new App())
+			using (Peer server = app.ConnectToScript())
+			{
+				File.Delete(App.Dir + "127.0.0.1");
+				Ui.Post(() => { app.Status.Activate(); Ui.Click(app.Main, "mnChanList"); });
+				server.Wait("^list$");
+				server.Send(":srv 322 " + app.Nick + " #slow 3 :no end");
+				dlgList list = Ui.Wait<dlgList>(null, 15000);
+				Assert.False(Ui.Do(() => list.InvokeRequired));
+				Ui.Until(() => list.lv.Items.Count == 1 && list.lv.Items[0].Text == "#slow", "the one channel");
 				Ui.Do(() => Ui.Click(list, "cmdCancel"));
 			}
 		}
@@ -533,7 +567,7 @@ namespace IRC_PLUS.Tests
 				Assert.Contains("ActionDelay=3", ini);
 				Assert.Contains("ip=" + IPAddress.Parse("192.168.1.5").Address + "t", ini);
 			}
-			module.WritePrivateProfileString("Auto", "ActionDelay", "0", module.iniPath);
+			module.WritePrivateProfileString("Auto", "ActionDelay", "1", module.iniPath);
 			using (Peer peer = new Peer("#job18"))
 			using (App app = new App(true))
 			{
@@ -551,6 +585,12 @@ namespace IRC_PLUS.Tests
 				app.Select(app.Chat("#job18"), peer.Nick);
 				peer.Send("PRIVMSG #job18 :x trigger18 y");
 				peer.Wait(":" + app.Nick + "!.* PRIVMSG #job18 :reply18$");
+				frmChat chat = app.Chat("#job18");
+				app.WaitText(chat.rich, "reply18");
+
+				// the action response goes out as a CTCP ACTION
+				Ui.Do(() => new EventProvider { Event = 4, EventUser = "%すべて%", Action = 11, ActionSubject = "waves", isUse = true }.SetEvent(peer.Nick, "#job18", null, chat.CBRef));
+				peer.Wait(":" + app.Nick + "!.* PRIVMSG #job18 :\u0001ACTION waves\u0001$");
 			}
 		}
 
@@ -653,6 +693,12 @@ namespace IRC_PLUS.Tests
 				});
 				peer.Wait("PRIVMSG #job21 :\u0001SOUND notify.wav\u0001");
 				app.WaitText(chat.rich, app.Nick + " が音を鳴らす (notify.wav)");
+
+				// a missing sound folder opens an empty list
+				Ui.Do(() => module.opt.Bsoundtxt = App.Dir + "nosound");
+				Ui.Post(() => Ui.Click(chat, "cmdSound"));
+				sound = Ui.Wait<dlgSound>();
+				Ui.Do(() => { Assert.Empty(Ui.Get<ListBox>(sound, "lb").Items); Ui.Click(sound, "cmdCancel"); });
 			}
 		}
 
@@ -661,7 +707,7 @@ namespace IRC_PLUS.Tests
 		{
 			byte[] data = new byte[5000];
 			new Random(22).NextBytes(data);
-			string source = App.Dir + "dcc22.bin", target = App.Dir + "dcc22.got";
+			string source = App.Dir + "dcc 22.bin", target = App.Dir + "dcc22.got";
 			File.WriteAllBytes(source, data);
 			File.Delete(target);
 			using (Peer peer = new Peer("#job22"))
@@ -676,7 +722,8 @@ namespace IRC_PLUS.Tests
 				Ui.Answer(app.Main.OfileDlg, source);
 				dlgDcc send = Ui.Wait<dlgDcc>();
 				Ui.Do(() => Ui.Click(send, "cmdOk"));
-				Match offer = Regex.Match(peer.Wait("\u0001dcc send dcc22.bin "), "dcc send dcc22.bin (\\d+) (\\d+) (\\d+)");
+				// a space in the name goes out as '_'
+				Match offer = Regex.Match(peer.Wait("\u0001dcc send dcc_22.bin "), "dcc send dcc_22.bin (\\d+) (\\d+) (\\d+)");
 				Assert.Equal("2130706433", offer.Groups[1].Value);
 				Assert.Equal("5000", offer.Groups[3].Value);
 				using (TcpClient c = new TcpClient("127.0.0.1", int.Parse(offer.Groups[2].Value)))
@@ -719,6 +766,12 @@ namespace IRC_PLUS.Tests
 				l.Stop();
 				Ui.Until(() => receive.IsDisposed, "receiver closed when done");
 				Assert.Equal(data, File.ReadAllBytes(target));
+
+				// a file that cannot be made is reported
+				peer.Send("PRIVMSG " + app.Nick + " :\u0001DCC SEND dcc22.bin 2130706433 1 5000\u0001");
+				dlgDcc refused = Ui.Wait<dlgDcc>(f => f.Mode == 0);
+				Ui.Post(() => { refused.txtFile.Text = App.Dir + "missing/dcc22.got"; Ui.Click(refused, "cmdOk"); });
+				Ui.Answer(Ui.MessageBox("dcc22.got"), DialogResult.OK);
 			}
 		}
 

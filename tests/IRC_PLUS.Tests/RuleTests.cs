@@ -23,7 +23,6 @@ namespace IRC_PLUS.Tests
 				File.WriteAllText(App.Dir + "server.ini", "127.0.0.1:6671\r\n");
 				Ui.Post(() => Ui.Click(app.Main, "mnFileCon"));
 				ConnectionSettingsForm dlg = Ui.Wait<ConnectionSettingsForm>();
-				App.WaitOutConnectTimer();
 				Stopwatch w = Stopwatch.StartNew();
 				Ui.Do(() => Ui.Click(dlg, "cmdOk"));
 				Form box = Ui.MessageBox("サーバーが見つかりません", 15000);
@@ -193,6 +192,12 @@ namespace IRC_PLUS.Tests
 				Assert.False(s.Client.Saw("^join #later$"));
 				s.Client.Wait("^join #later$");
 				Assert.InRange(w.ElapsedMilliseconds, 900, 5000);
+
+				// two events within the delay: each action keeps its own user and channel
+				EventProvider op = new EventProvider { Event = 4, EventUser = "%すべて%", Action = 8, isUse = true };
+				Ui.Do(() => { op.SetEvent("amy", "#a", null, cb); op.SetEvent("ben", "#b", null, cb); });
+				s.Client.Wait("^mode #b \\+o ben$");
+				s.Client.Wait("^mode #a \\+o amy$");
 			}
 		}
 
@@ -240,7 +245,7 @@ namespace IRC_PLUS.Tests
 		{
 			using (App app = new App())
 			{
-				Assert.Equal("\u00032x", IrcCommands2.FontColorChange("x", Color.Blue));
+				Assert.Equal("\u000302x", IrcCommands2.FontColorChange("x", Color.Blue));
 				Assert.Equal("x", IrcCommands2.FontColorChange("x", Color.Gold));
 				Assert.Equal("\u001f\u0016\u0002x", IrcCommands2.FontStyleChange("x", new Font("MS UI Gothic", 9, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline)));
 			}
@@ -284,6 +289,12 @@ namespace IRC_PLUS.Tests
 				{
 					Ui.Get<ComboBox>(m, "comAaction").SelectedIndex = 4;
 					Assert.Equal(new[] { "chimes.wav", "notify.wav" }, Ui.Get<ComboBox>(m, "comAsub").Items.Cast<string>().OrderBy(x => x));
+
+					// a missing sound folder lists nothing
+					module.opt.Bsoundtxt = App.Dir + "nosound";
+					Ui.Get<ComboBox>(m, "comAaction").SelectedIndex = 0;
+					Ui.Get<ComboBox>(m, "comAaction").SelectedIndex = 4;
+					Assert.Empty(Ui.Get<ComboBox>(m, "comAsub").Items);
 					m.Close();
 				});
 			}
