@@ -54,7 +54,6 @@ namespace IRC_PLUS
 		public static string TextBuffer4;
 		public static string TextBuffer5;
 
-		public static bool FlagBool;
 		public static bool FlagBoolList;
 
 		public static FontAndColor[] FontaColor;
@@ -182,8 +181,6 @@ namespace IRC_PLUS
 		public bool isUse;
 
 		private string MyNick;
-		private string[] sTmp;
-		private ChildBinder cbTmp;
 
 		public EventProvider() { }
 
@@ -320,22 +317,20 @@ namespace IRC_PLUS
 			else
 			{
 				//Store to memory for call back
-				sTmp = new string[3];
+				// Each timer keeps its own event's values, so a second event within the delay does
+				// not overwrite them.
+				string[] sTmp = new string[3];
 				sTmp[0] = sUser;
 				sTmp[1] = sChannel;
 				sTmp[2] = sMes;
-				cbTmp = cb;
-				// Each timer keeps its own event's values, so a second event within the delay does
-				// not overwrite them.
-				string[] sArgs = sTmp;
-				ChildBinder cbArg = cbTmp;
+				ChildBinder cbTmp = cb;
 
 				//ACTION DELAY 
 				int dly = module.opt.intActionDelay * 1000;
                 
 				System.Timers.Timer myTimer = new System.Timers.Timer(Convert.ToDouble(dly));
 				myTimer.SynchronizingObject = module.frmMainRef;
-				myTimer.Elapsed += delegate(object source, ElapsedEventArgs e) { OnTimedEvent2(source, sArgs, cbArg); };
+				myTimer.Elapsed += delegate(object source, ElapsedEventArgs e) { OnTimedEvent2(source, sTmp, cbTmp); };
 
 				// Start the timer
 				myTimer.Enabled = true;
@@ -346,13 +341,13 @@ namespace IRC_PLUS
 		/// System.Timers.Timer repeats by default, so it is disabled and closed to fire once.
 		/// The main form is its synchronizing object, so CallAction runs on the form's thread.
 		/// </summary>
-		private void OnTimedEvent2(object source, string[] sArgs, ChildBinder cbArg)
+		private void OnTimedEvent2(object source, string[] sTmp, ChildBinder cbTmp)
 		{
 			//Fire Once
 			(source as System.Timers.Timer).Enabled = false;
 			(source as System.Timers.Timer).Close();
 
-			CallAction(sArgs[0], sArgs[1], sArgs[2], cbArg);
+			CallAction(sTmp[0], sTmp[1], sTmp[2], cbTmp);
 		}
 
 		/// <summary>
