@@ -8,7 +8,7 @@ using System.Collections;
 using AxMSWinsockLib;
 namespace IRC_PLUS
 {
-	public class IrcCommands
+	public partial class IrcCommands
 	{
 		public IrcCommands(){}
 		#region SERVERS_TO_CLIENT
@@ -605,7 +605,7 @@ namespace IRC_PLUS
 			palam[3] = RemoveFrontCol(palam[3]);//Mes、本文
 			if(palam[3].StartsWith("\x001"))
 			{
-				IrcCommands2.CTCPRequest(palam, u[0], bn);//サブメニュー開始
+				IrcCommands.CTCPRequest(palam, u[0], bn);//サブメニュー開始
 				return;
 			}
 
@@ -1190,7 +1190,7 @@ namespace IRC_PLUS
 			rich.SelectedText = msg + "\r\n";
 
 			//イベント起動呼び出し
-			IrcCommands2.EventHnadle(ttype, who, cb.mSubject, msg, cb);
+			IrcCommands.EventHnadle(ttype, who, cb.mSubject, msg, cb);
 		}
 
 		//rtfData 取り除き
@@ -1383,7 +1383,7 @@ namespace IRC_PLUS
 			//イベント呼び出し
 			if(ttype != -1)
 			{
-				IrcCommands2.EventHnadle(ttype, who, cb.mSubject, null, cb);
+				IrcCommands.EventHnadle(ttype, who, cb.mSubject, null, cb);
 			}
 		}
 

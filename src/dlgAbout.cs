@@ -74,7 +74,7 @@ namespace IRC_PLUS
 			// Marks the clicked link as visited, then opens its data with the shell's default
 			// handler.
 			linkLabel1.Links[linkLabel1.Links.IndexOf(e.Link)].Visited = true;
-			IrcCommands2.OpenLink(e.Link.LinkData.ToString());
+			IrcCommands.OpenLink(e.Link.LinkData.ToString());
 		}
 
 		/// <summary>

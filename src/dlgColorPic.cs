@@ -6,7 +6,7 @@ namespace IRC_PLUS
 	using System.Windows.Forms;
 
 	/// <summary>
-	/// 文字の色。送信できるのは module.ColorArray の１６色だけなので (IrcCommands2.FontColorChange)
+	/// 文字の色。送信できるのは module.ColorArray の１６色だけなので (IrcCommands.FontColorChange)
 	/// その色を並べ、選んだ色を module.SelColor に入れて閉じる。置かれた Location に開く。
 	/// </summary>
 	public class dlgColorPic : System.Windows.Forms.Form

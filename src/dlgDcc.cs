@@ -83,7 +83,7 @@ namespace IRC_PLUS
 					FileSize = Convert.ToInt64(label3.Text);
 					int port = Convert.ToInt32(label4.Text);
 					long loIp = Convert.ToInt64(label5.Text);
-                    IPAddress reIp = new IPAddress(IrcCommands2.GetNetIp(loIp));
+                    IPAddress reIp = new IPAddress(IrcCommands.GetNetIp(loIp));
 					if (DccTcp != null)
 					{
 						DccTcp.Close();
@@ -107,7 +107,7 @@ namespace IRC_PLUS
 					FileSize = file.Length;
 					fs = file.OpenRead();
 					IPAddress loIp = IPAddress.Parse(SockRef.LocalIP);
-					long loAdr = IrcCommands2.GetLongIp(loIp.Address);
+					long loAdr = IrcCommands.GetLongIp(loIp.Address);
 					pb.Maximum = Convert.ToInt32(FileSize);
 					DccTcp.Listen();
 					// The CTCP message is wrapped in \x01 characters and carries the file name (its

@@ -1219,10 +1219,10 @@ namespace IRC_PLUS
 			// gives 0 then 1; Shift-JIS checked gives 2 and the checkbox is ignored.
 			if ((cs == 0) && (chkKana.Checked)) cs = 1;	// JIS + 半角カナ
 			module.opt.CharSet = cs;
-			IrcCommands2.SetEncoding(module.opt.CharSet);		
+			IrcCommands.SetEncoding(module.opt.CharSet);		
 
 
-			IrcCommands2.WriteOptions();
+			IrcCommands.WriteOptions();
 		}
 
 		/// <summary>

@@ -89,7 +89,7 @@ namespace IRC_PLUS
 			// line or recoloured.
 			if (txtMes.Text.StartsWith("/"))
 			{
-				IrcCommands2.SendCommand(txtMes.Text, CBRef.ParentBinder);
+				IrcCommands.SendCommand(txtMes.Text, CBRef.ParentBinder);
 				txtMes.Text = "";
 				return ;
 			}
@@ -109,9 +109,9 @@ namespace IRC_PLUS
 			// Colour and style codes are applied only when they differ from the defaults, so plain
 			// text goes out unchanged.
 			if ((txtMes.ForeColor != SystemColors.WindowText))
-				txtMes.Text = IrcCommands2.FontColorChange(txtMes.Text, txtMes.ForeColor);
+				txtMes.Text = IrcCommands.FontColorChange(txtMes.Text, txtMes.ForeColor);
 			if (txtMes.Font.Style != FontStyle.Regular)
-				txtMes.Text = IrcCommands2.FontStyleChange(txtMes.Text, txtMes.Font);
+				txtMes.Text = IrcCommands.FontStyleChange(txtMes.Text, txtMes.Font);
 			// The sent text already holds any colour or style codes, and the same text is shown
 			// locally.
 			string mDataToSend = "privmsg " + mTarget + " :" + txtMes.Text;
@@ -343,7 +343,7 @@ namespace IRC_PLUS
 			foreach (ListViewItem lvItem in UserList.SelectedItems)
 			{
 				rStr = IrcCommands.RemoveFrontPreFix(lvItem.Text);
-				IrcCommands2.SendCTCP(scm, rStr, CBRef);
+				IrcCommands.SendCTCP(scm, rStr, CBRef);
 			}
 		}
 
@@ -430,7 +430,7 @@ namespace IRC_PLUS
 			// that holds the socket.
 			IrcCommands.SendDataToSock("part " + CBRef.mSubject, CBRef.ParentBinder.mWs);
 			if (module.opt.Bsave)
-				IrcCommands2.SaveLog(rich, 0, Application.StartupPath + "\\log\\" + CBRef.mTabPage.Text + "(" + CBRef.ParentBinder.mServer + ").txt");
+				IrcCommands.SaveLog(rich, 0, Application.StartupPath + "\\log\\" + CBRef.mTabPage.Text + "(" + CBRef.ParentBinder.mServer + ").txt");
 			IrcCommands.DisposeChildBinder(CBRef);
 		}
 
@@ -450,7 +450,7 @@ namespace IRC_PLUS
 				&& mUri.Scheme != Uri.UriSchemeFtp && mUri.Scheme != Uri.UriSchemeMailto
 				&& mUri.Scheme != Uri.UriSchemeNews && mUri.Scheme != Uri.UriSchemeNntp)
 				return ;
-			IrcCommands2.OpenLink(mUri.AbsoluteUri);
+			IrcCommands.OpenLink(mUri.AbsoluteUri);
 		}
 
 		private void lv_SizeChanged(object sender, System.EventArgs e)

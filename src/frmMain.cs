@@ -234,17 +234,17 @@ namespace IRC_PLUS
 			if (fInfo.Exists)	//INIファイルがあった
 			{
 				//INIファイルを読み込む
-				IrcCommands2.ReadOptions();
+				IrcCommands.ReadOptions();
 			}
 			else
 			{
 				//存在しない
-				IrcCommands2.WriteOptions();	//オプションを書き込む
-				IrcCommands2.InitWrite();
+				IrcCommands.WriteOptions();	//オプションを書き込む
+				IrcCommands.InitWrite();
 			}
 			// The character set read from the INI controls how module.TextEncoding decodes incoming socket
 			// data.
-			IrcCommands2.SetEncoding(module.opt.CharSet);
+			IrcCommands.SetEncoding(module.opt.CharSet);
 			//イベント情報をセット
 			InitEvent();
 
@@ -2104,7 +2104,7 @@ namespace IRC_PLUS
 				return;
 			// This closes the whole server connection that owns the active window, not just that
 			// window.
-			Binder tBind = ((IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder).ParentBinder);	//親リリースで解放
+			Binder tBind = ((IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder).ParentBinder);	//親リリースで解放
 			IrcCommands.DisposeBinder(tBind);
 		}
 
@@ -2379,7 +2379,7 @@ namespace IRC_PLUS
 			{
 				// GetObjectFromForm looks up the child form's "cb" member. Forms without one cause
 				// an exception, which the empty catch swallows.
-				ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+				ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 				tabCtl.SelectedTab = cBin.mTabPage;
 				pnServer.Text = "現在 " + cBin.ParentBinder.mServer + " に接続中";
 				string o;
@@ -2474,7 +2474,7 @@ namespace IRC_PLUS
 			//どちらのメニューがクリックされたかで処理変更
 			if (base.ActiveMdiChild == null)
 				return;
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			switch (Mode)
 			{
 				case 0:	//入室
@@ -2594,7 +2594,7 @@ namespace IRC_PLUS
 		{
 			if (base.ActiveMdiChild == null)
 				return;
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			string MyNick = cBin.ParentBinder.mNick;	//現在のニック名も送る
 			insFont = new dlgFont();	//クライアント文字色情報表示設定
 			insFont.MyNick = MyNick;
@@ -2686,7 +2686,7 @@ namespace IRC_PLUS
 		{
 			if (base.ActiveMdiChild == null)
 				return;
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			Binder bd = cBin.ParentBinder;
 			//dlgListだけはDisposeできない理由がある
 			System.IO.FileInfo fInfo = new System.IO.FileInfo(Application.StartupPath + "\\" + bd.mServer);
@@ -2743,7 +2743,7 @@ namespace IRC_PLUS
 				return;
 			// The "rich" lookup is done on the active child. Mode 4 clears only that window's
 			// history.
-			System.Windows.Forms.RichTextBox rb = IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "rich") as System.Windows.Forms.RichTextBox;
+			System.Windows.Forms.RichTextBox rb = IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "rich") as System.Windows.Forms.RichTextBox;
 			switch (Mode)
 			{
 				case 0:
@@ -2779,7 +2779,7 @@ namespace IRC_PLUS
 						sectxt = 0;
 					else
 						sectxt = 1;
-					IrcCommands2.SaveLog(rb, sectxt, s);
+					IrcCommands.SaveLog(rb, sectxt, s);
 					break;
 			}
 		}
@@ -3143,7 +3143,7 @@ namespace IRC_PLUS
 		{
 			if (base.ActiveMdiChild == null)
 				return;
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			if (insUser == null)
 				insUser = new dlgUser();
 			insUser.Text = "ユーザー一覧 " + cBin.ParentBinder.mServer;
@@ -3162,7 +3162,7 @@ namespace IRC_PLUS
 		{
 			if (base.ActiveMdiChild == null)
 				return;
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			IrcCommands.DisplayRich(4, null, cBin.ParentBinder);
 		}
 
@@ -3175,7 +3175,7 @@ namespace IRC_PLUS
 		{
 			if (base.ActiveMdiChild == null)
 				return;
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			string MarkTxt;	//メッセージ用
 			if (!cBin.ParentBinder.isAway)	//暇じゃない でも暇そう
 			{
@@ -3331,10 +3331,10 @@ namespace IRC_PLUS
 		{
 			if (base.MdiChildren.Length == 0)
 			{
-				IrcCommands2.EnableMenuItem(mnEdit, false);
+				IrcCommands.EnableMenuItem(mnEdit, false);
 			}
 			else
-				IrcCommands2.EnableMenuItem(mnEdit, true);
+				IrcCommands.EnableMenuItem(mnEdit, true);
 		}
 
 		private void mnForm_Popup(object sender, System.EventArgs e)
@@ -3353,7 +3353,7 @@ namespace IRC_PLUS
 			{
 				if (((base.ActiveMdiChild as frmChat).UserList.SelectedItems).Count != 0)	//ユーザを選択している時
 				{
-					IrcCommands2.EnableMenuItem(mnUser, true);
+					IrcCommands.EnableMenuItem(mnUser, true);
 					//上位なとき色が違えばユーザ個人メニューを使用不可にする
 					if ((base.ActiveMdiChild as frmChat).UserList.SelectedItems[0].BackColor == Color.AliceBlue)
 					{
@@ -3364,7 +3364,7 @@ namespace IRC_PLUS
 					return;
 				}
 			}
-			IrcCommands2.EnableMenuItem(mnUser, false);
+			IrcCommands.EnableMenuItem(mnUser, false);
 			// With no user selected but a window open, only the user list and nickname change stay
 			// available.
 			if (base.MdiChildren.Length != 0)	//ユーザ未選択でもウィンドウはある時は部分使用可能
@@ -3378,22 +3378,22 @@ namespace IRC_PLUS
 		{
 			if (base.MdiChildren.Length == 0)
 			{
-				IrcCommands2.EnableMenuItem(mnServer, false);
+				IrcCommands.EnableMenuItem(mnServer, false);
 			}
 			else
-				IrcCommands2.EnableMenuItem(mnServer, true);
+				IrcCommands.EnableMenuItem(mnServer, true);
 		}
 
 		private void mnChan_Popup(object sender, System.EventArgs e)
 		{
 			if (base.MdiChildren.Length == 0)
 			{
-				IrcCommands2.EnableMenuItem(mnChan, false);
+				IrcCommands.EnableMenuItem(mnChan, false);
 				mnCaway.Checked = false;
 			}
 			else
 			{
-				IrcCommands2.EnableMenuItem(mnChan, true);
+				IrcCommands.EnableMenuItem(mnChan, true);
 				if (!(base.ActiveMdiChild is frmChat))
 				{
 					mnChanLeave.Enabled = false;
@@ -3402,7 +3402,7 @@ namespace IRC_PLUS
 			}
 			// This runs even when no child is active. GetObjectFromForm then gets a null form, so
 			// its result must be checked before use.
-			ChildBinder cBin = (IrcCommands2.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
+			ChildBinder cBin = (IrcCommands.GetObjectFromForm(base.ActiveMdiChild, "cb") as ChildBinder);
 			if (cBin == null)
 				return;
 			mnCaway.Checked = cBin.ParentBinder.isAway;
@@ -3412,10 +3412,10 @@ namespace IRC_PLUS
 		{
 			if (base.MdiChildren.Length == 0)
 			{
-				IrcCommands2.EnableMenuItem(mnWin, false);
+				IrcCommands.EnableMenuItem(mnWin, false);
 			}
 			else
-				IrcCommands2.EnableMenuItem(mnWin, true);
+				IrcCommands.EnableMenuItem(mnWin, true);
 		}
 		#endregion
 

@@ -131,7 +131,7 @@ namespace IRC_PLUS
 				// echoed here.
 				if(txtMes.Text.StartsWith("/"))
 				{
-					IrcCommands2.SendCommand(txtMes.Text, CBRef.ParentBinder);
+					IrcCommands.SendCommand(txtMes.Text, CBRef.ParentBinder);
 				
 					txtMes.Text = "";
 					return;
@@ -144,12 +144,12 @@ namespace IRC_PLUS
 				// is both sent and shown locally.
 				if(!txtMes.ForeColor.Equals(SystemColors.WindowText))
 				{
-					txtMes.Text = IrcCommands2.FontColorChange(txtMes.Text, txtMes.ForeColor);
+					txtMes.Text = IrcCommands.FontColorChange(txtMes.Text, txtMes.ForeColor);
 				}
 			
 				if(!txtMes.Font.Style.Equals(FontStyle.Regular))
 				{
-					txtMes.Text = IrcCommands2.FontStyleChange(txtMes.Text, txtMes.Font);
+					txtMes.Text = IrcCommands.FontStyleChange(txtMes.Text, txtMes.Font);
 				}
 			
 				#endregion
@@ -186,7 +186,7 @@ namespace IRC_PLUS
 			if(module.opt.Bsave == true)
 			{
 				string path = Application.StartupPath + "\\log\\" + CBRef.mTabPage.Text + "(" + CBRef.ParentBinder.mServer + ").txt";
-				IrcCommands2.SaveLog(this.rich, 0, path);
+				IrcCommands.SaveLog(this.rich, 0, path);
 			}
 
 			// Kept after the save, which still reads CBRef's tab page and parent binder.
@@ -209,7 +209,7 @@ namespace IRC_PLUS
 			{
 				return;
 			}
-			IrcCommands2.OpenLink(link);
+			IrcCommands.OpenLink(link);
 		}
 
 		private static string GetLinkTarget(string link)

@@ -168,7 +168,7 @@ namespace IRC_PLUS
 				// AppPath already ends in a backslash, so "log\\" is appended with no leading
 				// separator.
 				path = module.AppPath + "log\\" + CBRef.mTabPage.Text + "(" + CBRef.ParentBinder.mServer + ").txt";
-				IrcCommands2.SaveLog(this.rich, 0, path);
+				IrcCommands.SaveLog(this.rich, 0, path);
 			}
 
 			try
@@ -207,7 +207,7 @@ namespace IRC_PLUS
 			{
 				return;
 			}
-			IrcCommands2.OpenLink(link);
+			IrcCommands.OpenLink(link);
 		}
 
 		private static string GetLinkTarget(string link)

@@ -222,9 +222,9 @@ namespace IRC_PLUS.Tests
 				Options read = Ui.Do(() =>
 				{
 					module.opt = set;
-					IrcCommands2.WriteOptions();
+					IrcCommands.WriteOptions();
 					module.opt = new Options();
-					IrcCommands2.ReadOptions();
+					IrcCommands.ReadOptions();
 					return module.opt;
 				});
 				foreach (var f in typeof(Options).GetFields().Where(f => !notWritten.Contains(f.Name)))
@@ -235,9 +235,9 @@ namespace IRC_PLUS.Tests
 		[Fact]
 		public void DccAddressGoesToNetworkOrderAndBack()
 		{
-			long net = IrcCommands2.GetLongIp(IPAddress.Parse("192.168.1.5").Address);
+			long net = IrcCommands.GetLongIp(IPAddress.Parse("192.168.1.5").Address);
 			Assert.Equal(3232235781L, net);
-			Assert.Equal("192.168.1.5", new IPAddress(IrcCommands2.GetNetIp(net)).ToString());
+			Assert.Equal("192.168.1.5", new IPAddress(IrcCommands.GetNetIp(net)).ToString());
 		}
 
 		[Fact]
@@ -245,9 +245,9 @@ namespace IRC_PLUS.Tests
 		{
 			using (App app = new App())
 			{
-				Assert.Equal("\u000302x", IrcCommands2.FontColorChange("x", Color.Blue));
-				Assert.Equal("x", IrcCommands2.FontColorChange("x", Color.Gold));
-				Assert.Equal("\u001f\u0016\u0002x", IrcCommands2.FontStyleChange("x", new Font("MS UI Gothic", 9, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline)));
+				Assert.Equal("\u000302x", IrcCommands.FontColorChange("x", Color.Blue));
+				Assert.Equal("x", IrcCommands.FontColorChange("x", Color.Gold));
+				Assert.Equal("\u001f\u0016\u0002x", IrcCommands.FontStyleChange("x", new Font("MS UI Gothic", 9, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline)));
 			}
 		}
 

@@ -10,13 +10,8 @@ using AxMSWinsockLib;
 
 namespace IRC_PLUS
 {
-	public class IrcCommands2
+	public partial class IrcCommands
 	{
-		#region コンストラクター
-		public IrcCommands2()
-		{}
-		#endregion
-	
 		#region 共通処理モジュール
 		//サーバーへ認証前にＣＴＣＰをレスポンス
 		public static void SendCTCP(string sCommand,string Target,ChildBinder cb)
