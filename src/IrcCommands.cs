@@ -40,7 +40,7 @@ namespace IRC_PLUS
 		//サーバー 2: GetData
 		public static void GetData(string Mes, Binder bn)
 		{
-			if(IrcLookups.PrimaryTable == null)
+			if(IrcLookups.CommandTable == null)
 			{	
 				Hashtable SortComMode = new Hashtable(20, 0.5f);
 				SortComMode.Add("join", 0);
@@ -52,7 +52,7 @@ namespace IRC_PLUS
 				SortComMode.Add("kick", 6);
 				SortComMode.Add("mode", 7);
 				SortComMode.Add("invite", 8);
-				IrcLookups.PrimaryTable = SortComMode;
+				IrcLookups.CommandTable = SortComMode;
 			}
 			//メッセージの分解
 			string[] sBox = Mes.Split('\n');
@@ -124,7 +124,7 @@ namespace IRC_PLUS
 					//非数値応答時
 				else if(re[4] == "c")
 				{
-					object m = IrcLookups.PrimaryTable[re[1].ToLower()];
+					object m = IrcLookups.CommandTable[re[1].ToLower()];
 					if(m != null)
 					{
 						switch((int)m)
@@ -1242,7 +1242,7 @@ namespace IRC_PLUS
 		public static void DisplayInfomation(string msg, string sub, ChildBinder cb, string mode, byte frm)
 		{
 			//チャット表示用モード
-			if(IrcLookups.SecondaryTable == null)
+			if(IrcLookups.DisplayModeTable == null)
 			{
 				Hashtable SortComMode = new Hashtable(22, 0.5f);
 				SortComMode.Add("n", 0);
@@ -1255,7 +1255,7 @@ namespace IRC_PLUS
 				SortComMode.Add("w", 7);
 				SortComMode.Add("a", 8);
 				SortComMode.Add("s", 9);
-				IrcLookups.SecondaryTable = SortComMode;
+				IrcLookups.DisplayModeTable = SortComMode;
 			}
 			
 			string mes = "";
@@ -1266,7 +1266,7 @@ namespace IRC_PLUS
 			
 			string time = "(" + DateTime.Now.ToLongTimeString() + ") ";
 
-			object m = IrcLookups.SecondaryTable[mode];
+			object m = IrcLookups.DisplayModeTable[mode];
 			if(m != null)
 			{
 				switch((int)m)
@@ -1461,7 +1461,7 @@ namespace IRC_PLUS
 		public static void ServerInfo(string[] palam, Binder bn)
 		{
 			//ハッシュテーブル
-			if(IrcLookups.TertiaryTable == null)
+			if(IrcLookups.ServerInfoTable == null)
 			{
 				Hashtable SortComMode = new Hashtable(38, 0.5f);
 				SortComMode.Add("351", 0);
@@ -1483,11 +1483,11 @@ namespace IRC_PLUS
 				SortComMode.Add("243", 16);
 				SortComMode.Add("242", 17);
 				SortComMode.Add("216", 18);
-				IrcLookups.TertiaryTable = SortComMode;
+				IrcLookups.ServerInfoTable = SortComMode;
 			}
 			//以上ハッシュテーブル
 
-			object i = IrcLookups.TertiaryTable[palam[1]];
+			object i = IrcLookups.ServerInfoTable[palam[1]];
 			if(i != null)
 			{
 				switch((int)i)

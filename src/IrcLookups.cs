@@ -5,7 +5,7 @@ using System.Collections;
 /// </summary>
 internal class IrcLookups
 {
-    internal static Hashtable PrimaryTable;
-    internal static Hashtable SecondaryTable;
-    internal static Hashtable TertiaryTable;
+    internal static Hashtable CommandTable;
+    internal static Hashtable DisplayModeTable;
+    internal static Hashtable ServerInfoTable;
 }
