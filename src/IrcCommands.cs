@@ -556,12 +556,12 @@ namespace IRC_PLUS
 				q = palam[3].Split(new char[1]{' '}, 3);
 				q[2] = RemoveFrontCol(q[2]);
 				// 行が分かれて来ても、名前と名前の間に空白を置く
-				module.TextBuffer2 = (module.TextBuffer2 + " " + q[2]).Trim();
+				module.NamesText = (module.NamesText + " " + q[2]).Trim();
 				return;
 			}
 			
 			//353終了時 366
-			name = module.TextBuffer2.Split(new char[1]{' '});
+			name = module.NamesText.Split(new char[1]{' '});
 			p = palam[3].Split(new char[1]{' '}, 2);
 			s = p[0];
 			
@@ -594,7 +594,7 @@ namespace IRC_PLUS
 			Kana.UserList.Items.Clear();
 			Kana.UserList.Items.AddRange(lvi);
 			Kana.UserList.Sort();
-			module.TextBuffer2 = "";
+			module.NamesText = "";
 		}
 
 		//サーバー x: ComPrivMsg
@@ -636,16 +636,16 @@ namespace IRC_PLUS
 		//サーバー x: List322
 		public static void ChannelList(string[] palam, Binder bn)
 		{
-			if(module.TextBuffer == "")
+			if(module.ChannelListText == "")
 			{
-				module.FlagBoolList = false;
+				module.ListEnded = false;
 				System.Timers.Timer aTimer = new System.Timers.Timer(8000);
 				// 一覧とダイアログに触れるので、フォームのスレッドで動かす
 				aTimer.SynchronizingObject = module.frmMainRef;
 				aTimer.Elapsed+=new ElapsedEventHandler(OnTimedEvent);
 				aTimer.Enabled = true;
 			}
-			module.TextBuffer = module.TextBuffer + palam[3] + "\n";
+			module.ChannelListText = module.ChannelListText + palam[3] + "\n";
 		}
 
 		private static void OnTimedEvent(object source, ElapsedEventArgs e)
@@ -653,7 +653,7 @@ namespace IRC_PLUS
 			if(module.frmMainRef.insList != null)
 			{
 				(source as System.Timers.Timer).Enabled = false;
-				if( module.FlagBoolList == false)
+				if( module.ListEnded == false)
 				{
 					Binder bn = GetBinderFromWs( module.frmMainRef.insList.SockRef);
 					//323が来ないときの更新
@@ -671,12 +671,12 @@ namespace IRC_PLUS
 		//サーバー x: List323
 		private static void List323(string[] palam, Binder bn)
 		{
-			module.FlagBoolList = true;
+			module.ListEnded = true;
 			FileInfo fi = new FileInfo(module.AppPath + Path.GetFileName(bn.mServer));
 			StreamWriter sw = fi.CreateText();
-			sw.Write(module.TextBuffer);
+			sw.Write(module.ChannelListText);
 			sw.Close();
-			module.TextBuffer = "";
+			module.ChannelListText = "";
 			ShowdlgList(fi, bn);
 		}
 
@@ -685,7 +685,7 @@ namespace IRC_PLUS
 		{
 			switch(palam[1])
 			{
-				case "352": module.TextBuffer3 = module.TextBuffer3 + palam[3] + "\n"; break;
+				case "352": module.WhoText = module.WhoText + palam[3] + "\n"; break;
 
 				case "315":
 					if(module.frmMainRef.insUser == null)
@@ -694,7 +694,7 @@ namespace IRC_PLUS
 					}
 					dlgUser dd = module.frmMainRef.insUser;
 					dd.UserList.Items.Clear();
-					string[] spl = module.TextBuffer3.Split('\n');
+					string[] spl = module.WhoText.Split('\n');
 
 					#region filter
 					ListViewItem[] lvv = new ListViewItem[spl.Length];
@@ -731,7 +731,7 @@ namespace IRC_PLUS
 					dd.Text = "ユーザー一覧 " + bn.mServer;
 					dd.label1.Text = ": ";
 					dd.SockRef = bn.mWs;
-					module.TextBuffer3 = "";
+					module.WhoText = "";
 					if(dd.Visible == false)
 					{
 						dd.ShowDialog();
@@ -754,7 +754,7 @@ namespace IRC_PLUS
 				dlgList Kira = module.frmMainRef.insList; //保守性向上
 				StreamReader SR = fi.OpenText();
 
-				module.TextBuffer = "";
+				module.ChannelListText = "";
 				string target = SR.ReadToEnd();
 				SR.Close();
 				string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(Kira.UpDown.Value) );
@@ -790,7 +790,7 @@ namespace IRC_PLUS
 				Kira.label4.Text =  Kira.lv.Items.Count.ToString() + " 個のチャンネルが表示されています";
 				Kira.SockRef = bn.mWs;
 				Kira.cmdReflesh.Enabled = true;
-				module.TextBuffer = "";
+				module.ChannelListText = "";
 			}
 			catch(Exception error)
 			{
@@ -820,7 +820,7 @@ namespace IRC_PLUS
 				return;
 			}
 			StreamReader SR = fi.OpenText();
-			module.TextBuffer = "";
+			module.ChannelListText = "";
 			string target = SR.ReadToEnd();
 			SR.Close();
 			string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(dl.UpDown.Value) );
@@ -868,7 +868,7 @@ namespace IRC_PLUS
 					li.Remove();
 				}
 			}
-			module.TextBuffer = "";
+			module.ChannelListText = "";
 		}
 		#endregion
 
@@ -1405,7 +1405,7 @@ namespace IRC_PLUS
 				case 1:
 					R.SelectedText = sUser + " をどのチャンネルへ招待しますか？" + "\r\n";
 					StartOuttxtBox(1, bn);
-					module.TextBuffer4 = sUser;
+					module.InviteNick = sUser;
 					break;
 				case 2:
 					R.SelectedText = "このニックネーム[" + sUser + "]は既に使われています" + "\r\n" + 
@@ -1439,9 +1439,9 @@ namespace IRC_PLUS
 			string WriteRich = "";
 			if(Mode == 1)
 			{
-				WriteData = "invite " + module.TextBuffer4 + " " + msg;
-				WriteRich = module.TextBuffer4 + " を チャンネル[" + msg + "] へ招待しました" + "\r\n";
-				module.TextBuffer4 = "";
+				WriteData = "invite " + module.InviteNick + " " + msg;
+				WriteRich = module.InviteNick + " を チャンネル[" + msg + "] へ招待しました" + "\r\n";
+				module.InviteNick = "";
 			}
 			else if(Mode == 2)
 			{
@@ -1496,21 +1496,21 @@ namespace IRC_PLUS
 						DisplayRich(3, palam[3], bn);
 						break;
 					case 1://LINKS
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 2://LINKS終わり
-						DisplayRich(3, module.TextBuffer5, bn);
-						module.TextBuffer5 = "";
+						DisplayRich(3, module.ServerReplyText, bn);
+						module.ServerReplyText = "";
 						break;
 					case 3://TIME
 						DisplayRich(3, palam[3], bn);
 						break;
 					case 4://TRACE
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 5://TRACE終わり
-						DisplayRich(3, module.TextBuffer5, bn);
-						module.TextBuffer5 = "";
+						DisplayRich(3, module.ServerReplyText, bn);
+						module.ServerReplyText = "";
 						break;
 					case 6://ADMINME
 						DisplayRich(3, palam[3], bn);
@@ -1522,36 +1522,36 @@ namespace IRC_PLUS
 						DisplayRich(3, palam[3], bn);
 						break;
 					case 9://INFO
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 10://INFO終わり
-						DisplayRich(3, module.TextBuffer5, bn);
-						module.TextBuffer5 = "";
+						DisplayRich(3, module.ServerReplyText, bn);
+						module.ServerReplyText = "";
 						break;
 					case 11://STATSCLINE
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 12://STATSNLINE
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 13://STATS終わり
-						DisplayRich(3, module.TextBuffer5, bn);
-						module.TextBuffer5 = "";
+						DisplayRich(3, module.ServerReplyText, bn);
+						module.ServerReplyText = "";
 						break;
 					case 14://STATSILINE
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 15://STATSCOMMANDS
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 16://STATSOLINE
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 17://STATSUPTIME
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 					case 18://STATSKLINE
-						module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+						module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 						break;
 				}
 			}
@@ -1622,14 +1622,14 @@ namespace IRC_PLUS
 			}
 			if(palam[1] != "376")
 			{
-				module.TextBuffer5 = module.TextBuffer5 + palam[3] + "\r\n";
+				module.ServerReplyText = module.ServerReplyText + palam[3] + "\r\n";
 			}
 			else
 			{
 				RichTextBox R = (GetCBFromPB(bn, null).mForm as frmStat).rich;
 				R.SelectionColor = Color.Green;
-				R.SelectedText = module.TextBuffer5;
-				module.TextBuffer5 = "";
+				R.SelectedText = module.ServerReplyText;
+				module.ServerReplyText = "";
 			}
 		}
 		#endregion

@@ -218,11 +218,11 @@ namespace IRC_PLUS
 			module.SelColor = SystemColors.WindowText;
 
 			module.nSockR = 0;	//初期ソケットは１番
-			module.TextBuffer = "";
-			module.TextBuffer2 = "";
-			module.TextBuffer3 = "";
-			module.TextBuffer4 = "";
-			module.TextBuffer5 = "";
+			module.ChannelListText = "";
+			module.NamesText = "";
+			module.WhoText = "";
+			module.InviteNick = "";
+			module.ServerReplyText = "";
 			InitFont();
 			module.opt = new Options();
 			// The INI path is checked before the options are loaded. When no file exists, defaults

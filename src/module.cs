@@ -48,13 +48,13 @@ namespace IRC_PLUS
 
 		public static Color SelColor;
 
-		public static string TextBuffer;
-		public static string TextBuffer2;
-		public static string TextBuffer3;
-		public static string TextBuffer4;
-		public static string TextBuffer5;
+		public static string ChannelListText;
+		public static string NamesText;
+		public static string WhoText;
+		public static string InviteNick;
+		public static string ServerReplyText;
 
-		public static bool FlagBoolList;
+		public static bool ListEnded;
 
 		public static FontAndColor[] FontaColor;
 
