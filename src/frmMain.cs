@@ -213,7 +213,7 @@ namespace IRC_PLUS
 			InitializeComponent();
 
 			module.Infos = new UserInfo();
-			module.Binders = new Binder[(int)module.MAX_SOCKET];
+			module.Binders = new Binder[module.MAX_SOCKET];
 			InitColor();
 			module.SelColor = SystemColors.WindowText;
 
@@ -2169,7 +2169,7 @@ namespace IRC_PLUS
 		{
 			// Ten sockets are available, so at most ten server connections can be open at once.
 			// Index i in tcp is control ws{i}.
-			module.tcp = new AxMSWinsockLib.AxWinsock[10];
+			module.tcp = new AxMSWinsockLib.AxWinsock[module.MAX_SOCKET];
 			module.tcp[0] = ws0;
 			module.tcp[1] = ws1;
 			module.tcp[2] = ws2;
@@ -2440,7 +2440,7 @@ namespace IRC_PLUS
 			object rData = new System.Object();
 			// 8209 is the Winsock vbArray|vbByte variant type, so the data arrives as byte[] and
 			// the encoding set by SetEncoding can decode it.
-			tws.GetData(ref rData, (int)8209, e.bytesTotal);
+			tws.GetData(ref rData, 8209, e.bytesTotal);
 			string ss = module.TextEncoding.GetString(rData as byte[]);
 			Binder rBnd = IrcCommands.GetBinderFromWs(tws);
 			// A chunk is passed on as received. Lines split across two DataArrival events reach
@@ -2466,7 +2466,7 @@ namespace IRC_PLUS
 
 		private void mnChanEnter_Click(object sender, System.EventArgs e)
 		{
-			JoinChanAndMake((byte)0);
+			JoinChanAndMake(0);
 		}
 
 		private void JoinChanAndMake(byte Mode)
@@ -2533,7 +2533,7 @@ namespace IRC_PLUS
 
 		private void mnChanMake_Click(object sender, System.EventArgs e)
 		{
-			JoinChanAndMake((byte)1);
+			JoinChanAndMake(1);
 		}
 
 		private void timer1_Tick(object sender, System.EventArgs e)
@@ -2724,11 +2724,11 @@ namespace IRC_PLUS
 
 		private void mnCm1copy_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)0);
+			RichContext(0);
 		}
 		private void mnCm1Cls_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)4);
+			RichContext(4);
 		}
 
 		private void mnCm1prop_Click(object sender, System.EventArgs e)
@@ -2786,27 +2786,27 @@ namespace IRC_PLUS
 
 		private void mnEditCut_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)1);
+			RichContext(1);
 		}
 
 		private void mnEditCopy_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)0);
+			RichContext(0);
 		}
 
 		private void mnEditPast_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)2);
+			RichContext(2);
 		}
 
 		private void mnEditCls_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)4);
+			RichContext(4);
 		}
 
 		private void mnEditAllSel_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)3);
+			RichContext(3);
 		}
 
 		private void mnFileCon_Click(object sender, System.EventArgs e)
@@ -2821,7 +2821,7 @@ namespace IRC_PLUS
 
 		private void mnFileSave_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)5);
+			RichContext(5);
 		}
 
 		private void mnFileExit_Click(object sender, System.EventArgs e)
@@ -2832,7 +2832,7 @@ namespace IRC_PLUS
 
 		private void mnCm1save_Click(object sender, System.EventArgs e)
 		{
-			RichContext((byte)5);
+			RichContext(5);
 		}
 
 		private void mnWinCascade_Click(object sender, System.EventArgs e)
@@ -2919,62 +2919,62 @@ namespace IRC_PLUS
 
 		private void mnSversin_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)0);
+			ServerInfo(0);
 		}
 
 		private void mnSlist_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)1);
+			ServerInfo(1);
 		}
 
 		private void mnStime_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)2);		
+			ServerInfo(2);		
 		}
 
 		private void mnSroot_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)3);
+			ServerInfo(3);
 		}
 
 		private void mnSadmin_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)4);
+			ServerInfo(4);
 		}
 
 		private void mnSinfo_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)5);
+			ServerInfo(5);
 		}
 
 		private void mnSSserver_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)6);
+			ServerInfo(6);
 		}
 
 		private void mnSSiclient_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)7);
+			ServerInfo(7);
 		}
 
 		private void mnSSkline_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)8);
+			ServerInfo(8);
 		}
 
 		private void mnSScomand_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)9);
+			ServerInfo(9);
 		}
 
 		private void mnSSope_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)10);
+			ServerInfo(10);
 		}
 
 		private void mnSStime_Click(object sender, System.EventArgs e)
 		{
-			ServerInfo((byte)11);
+			ServerInfo(11);
 		}
 
 		private void mnHelpVersion_Click(object sender, System.EventArgs e)
@@ -3055,88 +3055,88 @@ namespace IRC_PLUS
 
 		private void mnUindivis_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)0);
+			UserMenu(0);
 		}
 
 		private void mnUpriv_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)1);
+			UserMenu(1);
 		}
 
 		private void mnUinvite_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)2);
+			UserMenu(2);
 		}
 
 		private void mnUfile_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)3);
+			UserMenu(3);
 		}
 
 		private void mnUOgive_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)4);
+			UserMenu(4);
 		}
 
 		private void mnUOdisgive_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)5);
+			UserMenu(5);
 		}
 
 		private void mnUOkick_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)6);
+			UserMenu(6);
 		}
 
 		private void mnUOban_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)7);
+			UserMenu(7);
 		}
 
 		private void mnUObanoff_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)8);
+			UserMenu(8);
 		}
 
 		private void mnUOmodeok_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)9);
+			UserMenu(9);
 
 		}
 
 		private void mnUOmodeban_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)10);
+			UserMenu(10);
 		}
 
 		private void mnUCrag_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)11);
+			UserMenu(11);
 		}
 
 		private void mnUCtime_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)12);
+			UserMenu(12);
 		}
 
 		private void mnUCversion_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)13);
+			UserMenu(13);
 		}
 
 		private void mnUCclient_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)14);
+			UserMenu(14);
 		}
 
 		private void mnUCuser_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)15);
+			UserMenu(15);
 		}
 
 		private void mnUCsource_Click(object sender, System.EventArgs e)
 		{
-			UserMenu((byte)16);
+			UserMenu(16);
 		}
 
 		private void UserList()
@@ -3248,27 +3248,27 @@ namespace IRC_PLUS
 
 		private void mnTsel_Click(object sender, System.EventArgs e)
 		{
-			TreeContext((byte)1);
+			TreeContext(1);
 		}
 
 		private void mnTclose_Click(object sender, System.EventArgs e)
 		{
-			TreeContext((byte)2);
+			TreeContext(2);
 		}
 
 		private void mnTjoin_Click(object sender, System.EventArgs e)
 		{
-			TreeContext((byte)3);
+			TreeContext(3);
 		}
 
 		private void mnTmake_Click(object sender, System.EventArgs e)
 		{
-			TreeContext((byte)4);
+			TreeContext(4);
 		}
 
 		private void tree_DoubleClick(object sender, System.EventArgs e)
 		{
-			TreeContext((byte)1);
+			TreeContext(1);
 		}
 
 		private void lv_SizeChanged(object sender, System.EventArgs e)
@@ -3479,7 +3479,7 @@ namespace IRC_PLUS
 		private void toolBar2_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
 			if ((string)e.Button.Tag == "save")
-				RichContext((byte)5);
+				RichContext(5);
 			else
 				ClientDisp();
 		}
@@ -3489,13 +3489,13 @@ namespace IRC_PLUS
 			switch ((string)e.Button.Tag)
 			{
 				case "join":
-					JoinChanAndMake((byte)0);
+					JoinChanAndMake(0);
 					break;
 				case "part":
 					ChanLeave();
 					break;
 				case "make":
-					JoinChanAndMake((byte)1);
+					JoinChanAndMake(1);
 					break;
 				case "prop":
 					ShowChannelProp();
