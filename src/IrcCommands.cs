@@ -569,7 +569,7 @@ namespace IRC_PLUS
 			ListViewItem[] lvi = new ListViewItem[name.Length];
 			
 			ChildBinder cb = GetCBFromPB(bn, s);
-			frmChat Kana = cb.mForm as frmChat;
+			frmChat Cha = cb.mForm as frmChat;
 			
 			for(w = 0; w < name.Length; w++)
 			{
@@ -583,17 +583,17 @@ namespace IRC_PLUS
 					lvi[w].BackColor = Color.AliceBlue;
 					if(name[w].StartsWith("@"))
 					{
-						Kana.isOperator = true;
+						Cha.isOperator = true;
 					}
 					else
 					{
-						Kana.isOperator = false;
+						Cha.isOperator = false;
 					}
 				}
 			}
-			Kana.UserList.Items.Clear();
-			Kana.UserList.Items.AddRange(lvi);
-			Kana.UserList.Sort();
+			Cha.UserList.Items.Clear();
+			Cha.UserList.Items.AddRange(lvi);
+			Cha.UserList.Sort();
 			module.NamesText = "";
 		}
 
@@ -657,8 +657,8 @@ namespace IRC_PLUS
 				{
 					Binder bn = GetBinderFromWs( module.frmMainRef.insList.SockRef);
 					//323が来ないときの更新
-					string[] ppp = new string[1]{""};
-					IrcCommands.List323(ppp, bn);
+					string[] emptyReply = new string[1]{""};
+					IrcCommands.List323(emptyReply, bn);
 					return;
 				}
 			}
@@ -698,24 +698,24 @@ namespace IRC_PLUS
 
 					#region filter
 					ListViewItem[] lvv = new ListViewItem[spl.Length];
-					string[] ping = new string[8];
+					string[] fields = new string[8];
 
-					string[] timo = new string[5];
+					string[] row = new string[5];
 					for(int w = 0; w < spl.Length; w++)
 					{
-						ping = spl[w].Split(new char[1]{' '}, 8);
-						if(ping.Length < 8)
+						fields = spl[w].Split(new char[1]{' '}, 8);
+						if(fields.Length < 8)
 						{
 							lvv[w] = new ListViewItem("");
 						}
 						else
 						{
-							timo[0] = ping[4];
-							timo[1] = ping[1] + "@" + ping[2];
-							timo[2] = ping[7];
-							timo[3] = ping[0];
-							timo[4] = ping[5];
-							lvv[w] = new ListViewItem(timo);
+							row[0] = fields[4];
+							row[1] = fields[1] + "@" + fields[2];
+							row[2] = fields[7];
+							row[3] = fields[0];
+							row[4] = fields[5];
+							lvv[w] = new ListViewItem(row);
 						}
 					}
 					#endregion
@@ -751,13 +751,13 @@ namespace IRC_PLUS
 					module.frmMainRef.insList = new dlgList();
 				}
 
-				dlgList Kira = module.frmMainRef.insList; //保守性向上
+				dlgList dl = module.frmMainRef.insList; //保守性向上
 				StreamReader SR = fi.OpenText();
 
 				module.ChannelListText = "";
 				string target = SR.ReadToEnd();
 				SR.Close();
-				string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(Kira.UpDown.Value) );
+				string[] split = target.Split(new char[1]{'\n'}, System.Convert.ToInt32(dl.UpDown.Value) );
 				// 最後の要素には残りの行がすべて入るので、その一行目だけにする
 				split[split.Length - 1] = split[split.Length - 1].Split('\n')[0];
 				ListViewItem[] lvitem = new ListViewItem[split.Length];
@@ -775,9 +775,9 @@ namespace IRC_PLUS
 						lvitem[i] = new ListViewItem(person);
 					}
 				}
-				Kira.lv.Items.Clear();
-				Kira.lv.Items.AddRange(lvitem);
-				foreach(ListViewItem li in Kira.lv.Items)
+				dl.lv.Items.Clear();
+				dl.lv.Items.AddRange(lvitem);
+				foreach(ListViewItem li in dl.lv.Items)
 				{
 					if(li.Text == "")
 					{
@@ -785,11 +785,11 @@ namespace IRC_PLUS
 					}
 				}
 
-				Kira.Text = fi.Name;
-				Kira.label1.Text = "更新時間: " + fi.LastWriteTime.ToLongTimeString();
-				Kira.label4.Text =  Kira.lv.Items.Count.ToString() + " 個のチャンネルが表示されています";
-				Kira.SockRef = bn.mWs;
-				Kira.cmdReflesh.Enabled = true;
+				dl.Text = fi.Name;
+				dl.label1.Text = "更新時間: " + fi.LastWriteTime.ToLongTimeString();
+				dl.label4.Text =  dl.lv.Items.Count.ToString() + " 個のチャンネルが表示されています";
+				dl.SockRef = bn.mWs;
+				dl.cmdReflesh.Enabled = true;
 				module.ChannelListText = "";
 			}
 			catch(Exception error)
@@ -884,8 +884,8 @@ namespace IRC_PLUS
 			byte OneOf = 0;
 			bool[] flg = new bool[8]{false, false, false, false, false, false, false, false};
 			string[] sRef = palam[3].Split(new char[1]{' '}, 4);
-			char[] sss = sRef[1].ToCharArray();
-			foreach(char cc in sss)
+			char[] modeChars = sRef[1].ToCharArray();
+			foreach(char cc in modeChars)
 			{
 				switch(cc)
 				{
@@ -1601,8 +1601,8 @@ namespace IRC_PLUS
 			string[] u = DivUserInfo(palam[0]);//user
 			string sChannel = RemoveFrontCol(palam[3]);
 			frmMain PB = module.frmMainRef;
-			string sss = u[0] + "(" + u[2] + ") が " + sChannel + " へ招待しました";
-			PB.DialogResult = MessageBox.Show(PB, sss, "チャンネルへの招待", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+			string Mes = u[0] + "(" + u[2] + ") が " + sChannel + " へ招待しました";
+			PB.DialogResult = MessageBox.Show(PB, Mes, "チャンネルへの招待", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 			if(PB.DialogResult == DialogResult.OK)
 			{
 				SendDataToSock("join " + sChannel, bn.mWs);

@@ -176,24 +176,24 @@ namespace IRC_PLUS
         {
             if (UserList.SelectedItems.Count == 0)
                 return;
-            string tempRemoveFrontPreFix = "";
+            string mUser = "";
             switch (Mode)
             {
                 case 0:
-                    tempRemoveFrontPreFix = IrcCommands.RemoveFrontPreFix(UserList.SelectedItems[0].Text);
-                    IrcCommands.SendDataToSock("whois " + tempRemoveFrontPreFix, CBRef.ParentBinder.mWs);
+                    mUser = IrcCommands.RemoveFrontPreFix(UserList.SelectedItems[0].Text);
+                    IrcCommands.SendDataToSock("whois " + mUser, CBRef.ParentBinder.mWs);
                     break;
                 case 1:
-                    tempRemoveFrontPreFix = IrcCommands.RemoveFrontPreFix(UserList.SelectedItems[0].Text);
-                    if (CBRef.ParentBinder.mNick == tempRemoveFrontPreFix)
+                    mUser = IrcCommands.RemoveFrontPreFix(UserList.SelectedItems[0].Text);
+                    if (CBRef.ParentBinder.mNick == mUser)
                         return;
-                    module.frmMainRef.AddMdiChildPriv(CBRef.ParentBinder, tempRemoveFrontPreFix);
+                    module.frmMainRef.AddMdiChildPriv(CBRef.ParentBinder, mUser);
                     break;
                 case 2:
-                    tempRemoveFrontPreFix = IrcCommands.RemoveFrontPreFix(UserList.SelectedItems[0].Text);
-                    if (CBRef.ParentBinder.mNick == tempRemoveFrontPreFix)
+                    mUser = IrcCommands.RemoveFrontPreFix(UserList.SelectedItems[0].Text);
+                    if (CBRef.ParentBinder.mNick == mUser)
                         return;
-                    IrcCommands.DisplayRich(1, tempRemoveFrontPreFix, CBRef.ParentBinder);
+                    IrcCommands.DisplayRich(1, mUser, CBRef.ParentBinder);
                     break;
             }
         }
