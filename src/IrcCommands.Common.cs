@@ -48,10 +48,9 @@ namespace IRC_PLUS
 			// the \x001 delimiters. The length check above guarantees at least two characters, so
 			// "\x001PING 123\x001" becomes "PING 123".
 			palam[3] = palam[3].Substring(1,(palam[3].Length -2));
-			string[] cSpl = {"",""};
 			// Splits at the first space only, so the argument keeps any inner spaces. A bare tag
 			// such as "VERSION" yields a one-element array.
-			cSpl = palam[3].Split(new char[]{' '},2);	//スペースで二つに分割
+			string[] cSpl = palam[3].Split(new char[]{' '},2);	//スペースで二つに分割
 			// A tag with no argument gives an empty argument rather than an index error.
 			string cArg = (cSpl.Length > 1) ? cSpl[1] : "";
 			switch(cSpl[0].ToLower())
@@ -230,8 +229,7 @@ namespace IRC_PLUS
 		{
 			if(palam.Length < 4 || palam[3] == null || palam[3].Length < 2){return;}
 			palam[3] = palam[3].Substring(1,(palam[3].Length -2));
-			string[] cSpl = {"",""};
-			cSpl = palam[3].Split(new char[]{' '},2);	//スペースで二つに分割
+			string[] cSpl = palam[3].Split(new char[]{' '},2);	//スペースで二つに分割
 			// Pads a bare reply tag so the second element can always be read below.
 			if(cSpl.Length < 2)
 			{

@@ -698,7 +698,7 @@ namespace IRC_PLUS
 
 					#region filter
 					ListViewItem[] lvv = new ListViewItem[spl.Length];
-					string[] fields = new string[8];
+					string[] fields;
 
 					string[] row = new string[5];
 					for(int w = 0; w < spl.Length; w++)
@@ -761,7 +761,7 @@ namespace IRC_PLUS
 				// 最後の要素には残りの行がすべて入るので、その一行目だけにする
 				split[split.Length - 1] = split[split.Length - 1].Split('\n')[0];
 				ListViewItem[] lvitem = new ListViewItem[split.Length];
-				string[] person = new string[3]{"", "", ""};
+				string[] person;
 				for(int i = 0; i < split.Length; i++)
 				{
 					person = split[i].Split(new char[1]{' '}, 3);
@@ -827,7 +827,7 @@ namespace IRC_PLUS
 			// 最後の要素には残りの行がすべて入るので、その一行目だけにする
 			split[split.Length - 1] = split[split.Length - 1].Split('\n')[0];
 			ListViewItem[] lvitem = new ListViewItem[split.Length];
-			string[] person = new string[3]{"", "", ""};
+			string[] person;
 			try
 			{
 				for(int i = 0; i < split.Length; i++)

@@ -316,21 +316,14 @@ namespace IRC_PLUS
 			}
 			else
 			{
-				//Store to memory for call back
-				// Each timer keeps its own event's values, so a second event within the delay does
-				// not overwrite them.
-				string[] sTmp = new string[3];
-				sTmp[0] = sUser;
-				sTmp[1] = sChannel;
-				sTmp[2] = sMes;
-				ChildBinder cbTmp = cb;
-
 				//ACTION DELAY 
 				int dly = module.opt.intActionDelay * 1000;
                 
 				System.Timers.Timer myTimer = new System.Timers.Timer(Convert.ToDouble(dly));
 				myTimer.SynchronizingObject = module.frmMainRef;
-				myTimer.Elapsed += delegate(object source, ElapsedEventArgs e) { OnTimedEvent2(source, sTmp, cbTmp); };
+				// Each timer keeps its own event's values, so a second event within the delay does
+				// not overwrite them.
+				myTimer.Elapsed += delegate(object source, ElapsedEventArgs e) { OnTimedEvent2(source, sUser, sChannel, sMes, cb); };
 
 				// Start the timer
 				myTimer.Enabled = true;
@@ -341,13 +334,13 @@ namespace IRC_PLUS
 		/// System.Timers.Timer repeats by default, so it is disabled and closed to fire once.
 		/// The main form is its synchronizing object, so CallAction runs on the form's thread.
 		/// </summary>
-		private void OnTimedEvent2(object source, string[] sTmp, ChildBinder cbTmp)
+		private void OnTimedEvent2(object source, string sUser, string sChannel, string sMes, ChildBinder cb)
 		{
 			//Fire Once
 			(source as System.Timers.Timer).Enabled = false;
 			(source as System.Timers.Timer).Close();
 
-			CallAction(sTmp[0], sTmp[1], sTmp[2], cbTmp);
+			CallAction(sUser, sChannel, sMes, cb);
 		}
 
 		/// <summary>
