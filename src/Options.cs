@@ -1,10 +1,5 @@
 namespace IRC_PLUS
 {
-    using System.Runtime;
-    using System.Runtime.CompilerServices;
-    using System.Runtime.InteropServices;
-    using System.Windows.Forms;
-
     /// <summary>
     /// Flat set of user preferences; only the first four flags start enabled, so a fresh instance
     /// has sounds, ident, invite handling and Snormal on and every reply, away, kick and auto
