@@ -1013,8 +1013,8 @@ namespace IRC_PLUS
 			String szWriteBuf = "";
 			foreach (ListViewItem i in this.lvs.Items)
 			{
-				// Each line has the form server ':' port, which is the format Init parses. A host
-				// containing ':' would be split at its first ':' on the next load.
+				// Each line has the form server ':' port, which is the format Init parses. Init
+				// splits at the last ':', so a host containing ':' is read back whole.
 				szWriteBuf+= (i.SubItems[0].Text + ":"
 							+ i.SubItems[1].Text + "\r\n");
 			}
