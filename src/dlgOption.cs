@@ -66,7 +66,7 @@ namespace IRC_PLUS
 		private System.Windows.Forms.TextBox txtSid;
 		private System.Windows.Forms.Button cmdSound;
 		private System.Windows.Forms.ListView lvs;
-		private System.Windows.Forms.ColumnHeader cloServer;
+		private System.Windows.Forms.ColumnHeader colServer;
 		private System.Windows.Forms.ColumnHeader colPort;
 		private System.Windows.Forms.NumericUpDown nuUpDown;
 		private System.Windows.Forms.ListView lvu;
@@ -152,7 +152,7 @@ namespace IRC_PLUS
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.nuUpDown = new System.Windows.Forms.NumericUpDown();
             this.lvs = new System.Windows.Forms.ListView();
-            this.cloServer = new System.Windows.Forms.ColumnHeader();
+            this.colServer = new System.Windows.Forms.ColumnHeader();
             this.colPort = new System.Windows.Forms.ColumnHeader();
             this.iList1 = new System.Windows.Forms.ImageList(this.components);
             this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -569,7 +569,7 @@ namespace IRC_PLUS
             // lvs
             // 
             this.lvs.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-                                                                                  this.cloServer,
+                                                                                  this.colServer,
                                                                                   this.colPort});
             this.lvs.FullRowSelect = true;
             this.lvs.HideSelection = false;
@@ -583,10 +583,10 @@ namespace IRC_PLUS
             this.lvs.View = System.Windows.Forms.View.Details;
             this.lvs.SelectedIndexChanged += new System.EventHandler(this.lvs_SelectedIndexChanged);
             // 
-            // cloServer
+            // colServer
             // 
-            this.cloServer.Text = "サーバー";
-            this.cloServer.Width = 190;
+            this.colServer.Text = "サーバー";
+            this.colServer.Width = 190;
             // 
             // colPort
             // 
