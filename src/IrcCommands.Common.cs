@@ -596,7 +596,7 @@ namespace IRC_PLUS
 		}
 
 		//イベントハンドラー
-		public static void EventHnadle(int iEvent,string user,string channel,string mes,ChildBinder cb)
+		public static void EventHandle(int iEvent,string user,string channel,string mes,ChildBinder cb)
 		{
 			foreach(EventProvider EP in module.EventProviders)
 			{

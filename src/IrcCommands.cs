@@ -1190,7 +1190,7 @@ namespace IRC_PLUS
 			rich.SelectedText = msg + "\r\n";
 
 			//イベント起動呼び出し
-			IrcCommands.EventHnadle(ttype, who, cb.mSubject, msg, cb);
+			IrcCommands.EventHandle(ttype, who, cb.mSubject, msg, cb);
 		}
 
 		//rtfData 取り除き
@@ -1383,7 +1383,7 @@ namespace IRC_PLUS
 			//イベント呼び出し
 			if(ttype != -1)
 			{
-				IrcCommands.EventHnadle(ttype, who, cb.mSubject, null, cb);
+				IrcCommands.EventHandle(ttype, who, cb.mSubject, null, cb);
 			}
 		}
 
