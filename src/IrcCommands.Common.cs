@@ -82,7 +82,7 @@ namespace IRC_PLUS
 					{
 						// Ctimeint is an hour offset added to local time. For example, with 14:00
 						// local and Ctimeint 9, the reply shows 23:00.
-						string szHour = DateTime.Now.AddHours(Convert.ToDouble(module.opt.Ctimeint)).ToString();
+						string szHour = DateTime.Now.AddHours(module.opt.Ctimeint).ToString();
 						Sendtxt = "time " + szHour;
 					}
 					else
@@ -519,14 +519,14 @@ namespace IRC_PLUS
 		//Convert AscIp to LongIp
 		public static long GetLongIp(long AscIp)
 		{
-			return Convert.ToInt64(module.htonl(AscIp));
+			return module.htonl(AscIp);
 		}
 
 		//Convert Ip To Net
 		public static long GetNetIp(long AscLp)
 		{
 			uint UAscLp = Convert.ToUInt32(AscLp);
-			return Convert.ToInt64(module.ntohl(UAscLp));
+			return module.ntohl(UAscLp);
 		}
 
 		//コマンドをサーバーに送信

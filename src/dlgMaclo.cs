@@ -855,7 +855,7 @@ namespace IRC_PLUS
 				if(module.EventProviders[i] != null)
 					cList.Items.Add("Event " + i.ToString(), module.EventProviders[i].isUse);
 			}
-			nuUDdelay.Value = Convert.ToDecimal(module.opt.intActionDelay);
+			nuUDdelay.Value = module.opt.intActionDelay;
 			// Logon addresses are packed from slot 0, so the first null ends the list.
 			for(i = 0 ; i < 5 ; ++i)
 			{
@@ -881,7 +881,7 @@ namespace IRC_PLUS
 			}
 			module.WritePrivateProfileString("Auto", "AutoMes", wTemp.ToString(), module.iniPath);
 			module.WritePrivateProfileString("Auto", "AutoMesTxt", txtMes.Text, module.iniPath);
-			module.opt.AutoMes = Convert.ToInt32(wTemp);
+			module.opt.AutoMes = wTemp;
 			module.opt.AutoMestxt = txtMes.Text;
 			int		i;
 			for(i = 0 ; i < 10 ; ++i)

@@ -1131,7 +1131,7 @@ namespace IRC_PLUS
 			this.chCtime.Checked			= module.opt.Ctime;
 			// UpDowntime accepts -12 to 12. A stored value outside that range makes the Value
 			// setter throw, and this happens in the constructor.
-			this.UpDowntime.Value			= Convert.ToDecimal(module.opt.Ctimeint);
+			this.UpDowntime.Value			= module.opt.Ctimeint;
 			this.txtCuserinfo.Text			= module.opt.Cuserinfotxt;
 
 			/* セキュリティ */

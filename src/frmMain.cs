@@ -3275,8 +3275,8 @@ namespace IRC_PLUS
 		{
 			// Each column gets half the width by integer division. For a width of 150, each column
 			// is 75.
-			lv.Columns[0].Width = Convert.ToInt32(lv.Width / 2);
-			lv.Columns[1].Width = Convert.ToInt32(lv.Width / 2);
+			lv.Columns[0].Width = lv.Width / 2;
+			lv.Columns[1].Width = lv.Width / 2;
 		}
 
 		public void DCCRequest(string Target, string[] palam, Binder bn)

@@ -319,7 +319,7 @@ namespace IRC_PLUS
 				//ACTION DELAY 
 				int dly = module.opt.intActionDelay * 1000;
                 
-				System.Timers.Timer myTimer = new System.Timers.Timer(Convert.ToDouble(dly));
+				System.Timers.Timer myTimer = new System.Timers.Timer(dly);
 				myTimer.SynchronizingObject = module.frmMainRef;
 				// Each timer keeps its own event's values, so a second event within the delay does
 				// not overwrite them.
