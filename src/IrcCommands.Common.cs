@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
-using Microsoft.Win32;
-using System.Runtime.InteropServices;
 using AxMSWinsockLib;
 
 namespace IRC_PLUS
